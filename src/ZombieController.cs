@@ -24,6 +24,34 @@ public enum ZombieState
 }
 
 /// <summary>
+/// How a zombie moves once its idle time runs out. None, the default, never moves.
+/// </summary>
+public enum ZombieFunctioningType
+{
+    None,
+    Walk,
+    Run,
+    Walk_FollowPath,
+    Run_FollowPath,
+    Walk_Run,
+    Walk_Run_FollowPath,
+    IdleAttack,
+    CrawlIdle,
+    CrawlEat_CrawlWalk,
+    CrawlWalk_StandUp_Walk,
+    CrawlWalk_StandUp_Run
+}
+
+/// <summary>
+/// KillPlayer zombies go for the player; SavePeople zombies go for obj_Civilians.
+/// </summary>
+public enum ZombieGamePlayMode
+{
+    KillPlayer,
+    SavePeople
+}
+
+/// <summary>
 /// Per-zombie inspector settings. _fIdleTime, _fWalkTime and _fHealthVal are counted down in place
 /// while the zombie runs.
 /// </summary>

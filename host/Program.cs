@@ -1,0 +1,97 @@
+using System;
+using System.Globalization;
+using System.Reflection;
+using UnityEngine;
+using UnityEngine.SceneManagement;
+using UnityEngine.UI;
+
+/// <summary>
+/// The start: does Unity's part. Builds each scene, runs the frames and turns typed taps into the
+/// buttons' calls, one command a line on standard input.
+/// </summary>
+public static class Program
+{
+	public static void Main ()
+	{
+		Scenes.Register ();
+		SceneManager.LoadScene ("TitleScene");
+		EngineHost.Frame (EngineHost.FrameTime);
+		Console.WriteLine ("Commands: wait S | tap Type [arg] | shoot [head] | show");
+		string line;
+		while ((line = Console.ReadLine ()) != null) {
+			string[] words = line.Trim ().Split (new[] { ' ' }, 3, StringSplitOptions.RemoveEmptyEntries);
+			if (words.Length == 0)
+				continue;
+			Console.WriteLine ("> " + line.Trim ());
+			float seconds;
+			if (words [0] == "wait" && words.Length == 2 && float.TryParse (words [1], NumberStyles.Float, CultureInfo.InvariantCulture, out seconds))
+				EngineHost.Run (seconds);
+			else if (words [0] == "tap" && words.Length >= 2)
+				Tap (words [1], words.Length == 3 ? words [2] : null);
+			else if (words [0] == "shoot")
+				Shoot (words.Length == 2 && words [1] == "head");
+			else if (words [0] == "show")
+				Show ();
+			else
+				Console.WriteLine ("Commands: wait S | tap Type [arg] | shoot [head] | show");
+		}
+	}
+
+	/// <summary>Calls OnButtonClick or onButtonClick of the active component of that type.</summary>
+	static void Tap (string typeName, string arg)
+	{
+		foreach (Component c in EngineHost.ActiveComponents ()) {
+			if (c.GetType ().Name != typeName)
+				continue;
+			MethodInfo method = c.GetType ().GetMethod ("OnButtonClick") ?? c.GetType ().GetMethod ("onButtonClick");
+			if (method == null)
+				break;
+			EngineHost.Call (c, method, method.GetParameters ().Length == 0 ? new object[0] : new object[] { arg ?? string.Empty });
+			return;
+		}
+		Console.WriteLine ("No active button handler " + typeName);
+	}
+
+	/// <summary>The Shoot button: fires at the nearest living zombie, or at its head.</summary>
+	static void Shoot (bool atHead)
+	{
+		if (!FPSPlayer.Instance) {
+			Console.WriteLine ("No player in this scene");
+			return;
+		}
+		ZombieController nearest = null;
+		foreach (Component c in EngineHost.ActiveComponents ()) {
+			ZombieController zombie = c as ZombieController;
+			if (zombie != null && zombie._zombieCharacteristics._fHealthVal > 0 && (nearest == null || Distance (zombie) < Distance (nearest)))
+				nearest = zombie;
+		}
+		GameObject target = nearest == null ? null : atHead ? Head (nearest) : nearest.gameObject;
+		FPSPlayer.Instance.WeaponBehaviorComponent.Fire (target);
+	}
+
+	static GameObject Head (ZombieController zombie)
+	{
+		for (int i = 0; i < zombie.transform.childCount; i++)
+			if (zombie.transform.GetChild (i).name == "Head")
+				return zombie.transform.GetChild (i).gameObject;
+		return zombie.gameObject;
+	}
+
+	static float Distance (ZombieController zombie)
+	{
+		return (zombie.transform.position - FPSPlayer.Instance.transform.position).magnitude;
+	}
+
+	static void Show ()
+	{
+		Console.WriteLine ("scene " + SceneManager.GetActiveScene ().name + " | menu " + StaticVariables.mMenuState + " | game " + StaticVariables.mGameState);
+		foreach (Component c in EngineHost.ActiveComponents ()) {
+			if (c is Text)
+				Console.WriteLine ("  text " + c.name + ": " + ((Text)c).text);
+			else if (c is Image && ((Image)c).fillAmount < 1)
+				Console.WriteLine ("  image " + c.name + ": " + ((Image)c).fillAmount.ToString ("0.00", CultureInfo.InvariantCulture));
+			else if (c is ZombieController && FPSPlayer.Instance)
+				Console.WriteLine ("  zombie " + ((ZombieController)c).mZombieState + ", health " + ((ZombieController)c)._zombieCharacteristics._fHealthVal + ", " + Distance ((ZombieController)c).ToString ("0.0", CultureInfo.InvariantCulture) + " m");
+		}
+	}
+}

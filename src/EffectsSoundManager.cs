@@ -1,0 +1,54 @@
+using UnityEngine;
+
+/// <summary>
+/// Sound effects, each played once, made in the first scene and kept across scenes. The volume
+/// follows SoundState.
+/// </summary>
+public class EffectsSoundManager : MonoBehaviour
+{
+	public static EffectsSoundManager Instance;
+
+	public AudioSource _Source;
+	public AudioClip clip_Button, clip_GunSelected, clip_LevelFailed, clip_ZombieHitPlayer, clip_ZombieHitPeople;
+
+	void Awake ()
+	{
+		if (Instance) {
+			Destroy (gameObject);
+			return;
+		}
+		Instance = this;
+		DontDestroyOnLoad (gameObject);
+		_Source.volume = StaticVariables.SoundState;
+	}
+
+	public void PlayButtonSound ()
+	{
+		_Source.PlayOneShot (clip_Button);
+	}
+
+	public void PlayGunSlectedSound ()
+	{
+		_Source.PlayOneShot (clip_GunSelected);
+	}
+
+	public void PlayLFSound ()
+	{
+		_Source.PlayOneShot (clip_LevelFailed);
+	}
+
+	public void PlayZombieHitPlayerSound ()
+	{
+		_Source.PlayOneShot (clip_ZombieHitPlayer);
+	}
+
+	public void PlayZombieHitPeopleSound ()
+	{
+		_Source.PlayOneShot (clip_ZombieHitPeople);
+	}
+
+	public void SetEffectsVolume (int state)
+	{
+		_Source.volume = state;
+	}
+}
