@@ -579,7 +579,7 @@ public static class Scenes
 				generator.f_StartHealthVal = 50;
 				generator.f_EndHealthVal = 100;
 				generator.mZombieCharacteristics = new ZombieCharacteristics {
-					mZombieFunctioningType = Kinds [(number - 1 + 2 * p + g) % Kinds.Length], _fIdleTime = 1.5f, _fWalkTime = 3, _fAttackVal = 20,
+					mZombieFunctioningType = Kinds [(number - 1 + 2 * p + g) % Kinds.Length], _fIdleTime = 1.5f, _fWalkTime = 3, _fAttackVal = 10,
 					mPathFollowArray = Objs (holder, "Path" + g + "a", "Path" + g + "b"),
 					mZombieGamePlayMode = savePeople ? ZombieGamePlayMode.SavePeople : ZombieGamePlayMode.KillPlayer, obj_Civilians = person
 				};

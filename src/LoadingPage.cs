@@ -31,7 +31,7 @@ public class LoadingPage : MonoBehaviour
             }else if (StaticVariables.str_SceneToLoad.Contains("Level"))
             {
                 BGSoundManager.Instance.PlayBGSound(2);
-            }else if(StaticVariables.str_SceneToLoad.Contains("Level"))
+            }else if(StaticVariables.str_SceneToLoad.Contains("Theme2"))
             {
                 BGSoundManager.Instance.PlayBGSound(4);
             }

@@ -84,7 +84,9 @@ public class ShopHandler : MonoBehaviour {
 		if (isGuns) {
 			btn_UnlockGuns.SetActive (false);
 		}
-		// isLevels is never set to true here, so the levels and unlock-all buttons stay visible.
+		if (StaticVariables.LevelUnlockedState == StaticVariables.m_iTotalLevels) {
+			isLevels = true;
+		}
 		if (isLevels) {
 			btn_UnlockLevels.SetActive (false);
 		}

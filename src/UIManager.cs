@@ -219,6 +219,10 @@ public class UIManager : MonoBehaviour
                     OnFreezePackClick();
                 }
             }
+            if(_btnName == "Grenade")
+            {
+                OnGrenadePackClick();
+            }
             if(_btnName == "AmmoBuy")
             {
                 isPurchaseFromButtonClick = true;
@@ -917,13 +921,11 @@ public class UIManager : MonoBehaviour
     }
 
     /// <summary>
-    /// WatchAds is set and then immediately overwritten with none by ShowLevelFailed, so the video
-    /// prompt state holds only until the coroutine starts.
+    /// Opens the resume prompt; its No shows the failed pop-up.
     /// </summary>
     public void OnLevelFailed()
     {
-        StaticVariables.mGameState = e_GAME_STATE.WatchAds;
-        StartCoroutine(ShowLevelFailed());
+        OnWatchVideo();
     }
 
     IEnumerator ShowLevelFailed()

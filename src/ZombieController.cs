@@ -386,7 +386,6 @@ public class ZombieController : MonoBehaviour {
                     isIdleTimerEnabled = false;
                     isStartMoving = true;
                     // After e.g. 2 s of idling, the functioning type picks the first moving state.
-                    // CrawlEat_CrawlWalk moves while showing the crawl idle pose.
                     if (_zombieCharacteristics.mZombieFunctioningType == ZombieFunctioningType.Walk || _zombieCharacteristics.mZombieFunctioningType == ZombieFunctioningType.Walk_FollowPath || _zombieCharacteristics.mZombieFunctioningType == ZombieFunctioningType.Walk_Run || _zombieCharacteristics.mZombieFunctioningType == ZombieFunctioningType.Walk_Run_FollowPath)
                     {
                         changeState(ZombieState.Walk);
@@ -397,7 +396,7 @@ public class ZombieController : MonoBehaviour {
                     }
                     else if (_zombieCharacteristics.mZombieFunctioningType == ZombieFunctioningType.CrawlEat_CrawlWalk)
                     {
-                        changeState(ZombieState.CrawlIdle);
+                        changeState(ZombieState.CrawlWalk);
                     }
                     else if (_zombieCharacteristics.mZombieFunctioningType == ZombieFunctioningType.CrawlWalk_StandUp_Walk || _zombieCharacteristics.mZombieFunctioningType == ZombieFunctioningType.CrawlWalk_StandUp_Run)
                     {

@@ -64,3 +64,27 @@ public abstract class GameTest : IDisposable
 		return null;
 	}
 }
+
+/// <summary>Starts a level as the gun screen leaves it: level, gun, its ammo and damage set.</summary>
+public abstract class LevelTest : GameTest
+{
+	protected static void StartLevel (string scene, int level)
+	{
+		Load ("TitleScene");
+		StaticVariables.m_iCurrentLevel = level;
+		StaticVariables.i_SelectedGun = 1;
+		StaticVariables.i_SelectedGun_avaAmmo = 100;
+		StaticVariables.i_SelectedGun_Damage = 25;
+		Load (scene);
+		Wait (0.2f);
+	}
+
+	protected static ZombieController[] Zombies ()
+	{
+		System.Collections.Generic.List<ZombieController> zombies = new System.Collections.Generic.List<ZombieController> ();
+		foreach (UnityEngine.Component c in EngineHost.ActiveComponents ())
+			if (c is ZombieController)
+				zombies.Add ((ZombieController)c);
+		return zombies.ToArray ();
+	}
+}

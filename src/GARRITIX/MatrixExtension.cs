@@ -5,14 +5,14 @@ namespace GARRITIX
 		public static class MatrixExtension
 		{
 				/// <summary>
-				/// Length of each row of the upper-left 3x3; translation is ignored. A diagonal of
+				/// Length of each column of the upper-left 3x3; translation is ignored. A diagonal of
 				/// 2, 3, 4 gives (2, 3, 4).
 				/// </summary>
 				public static Vector3 GetScale (this Matrix4x4 mat)
 				{
-						return new Vector3 (Vector3.Magnitude (new Vector3 (mat.m00, mat.m01, mat.m02)),
-				                    Vector3.Magnitude (new Vector3 (mat.m10, mat.m11, mat.m12)), 
-				                    Vector3.Magnitude (new Vector3 (mat.m20, mat.m21, mat.m22)));
+						return new Vector3 (Vector3.Magnitude (new Vector3 (mat.m00, mat.m10, mat.m20)),
+				                    Vector3.Magnitude (new Vector3 (mat.m01, mat.m11, mat.m21)), 
+				                    Vector3.Magnitude (new Vector3 (mat.m02, mat.m12, mat.m22)));
 				}
 
 				public static float GetDeterminant (this Matrix4x4 mat)

@@ -1,0 +1,82 @@
+using UnityEngine;
+using Xunit;
+
+/// <summary>The slips of the first commit that spoiled a job; each failed before its mend.</summary>
+public class FaultTests : LevelTest
+{
+	[Fact]
+	public void DeathOpensTheResumePromptAndNoShowsLevelFailed ()
+	{
+		StartLevel ("Theme3", 1);
+		FPSPlayer.Instance.ApplyDamage (1000);
+		Wait (0.5f);
+		Assert.Equal (e_GAME_STATE.WatchAds, StaticVariables.mGameState);
+		Assert.True (UIManager.Instance.obj_WatchAds.activeSelf);
+		Assert.False (UIManager.Instance.obj_LevelFailed.activeSelf);
+
+		UIManager.Instance.OnButtonClick ("No");
+		Wait (5);
+		Assert.Equal (e_GAME_STATE.LevelFailed, StaticVariables.mGameState);
+		Assert.True (UIManager.Instance.obj_LevelFailed.activeSelf);
+	}
+
+	[Fact]
+	public void GrenadeButtonUsesAGrenade ()
+	{
+		StartLevel ("Theme3", 1);
+		UIManager.Instance.OnButtonClick ("Grenade");
+		Assert.Equal (2, StaticVariables.GrenadeCount);
+		Assert.Equal ("2", Shown ("GrenadePackCount"));
+	}
+
+	[Fact]
+	public void ShopHidesLevelUnlocksOnceEveryLevelIsOpen ()
+	{
+		Load ("TitleScene");
+		StaticVariables.LevelUnlockedState = StaticVariables.m_iTotalLevels;
+		Load ("MenuScene");
+		Wait (4);
+		MenuPageHandler.Instance.OnButtonClick ("Store");
+		Wait (2);
+		Assert.Null (Shown ("UnlockLevelsPrice"));
+		Assert.Equal ("$3.99", Shown ("UnlockAllPrice"));
+
+		PlayerPrefs.SetString (StaticVariables.str_GunsUnlocked, "11111");
+		Find<StorePageHandler> ().OnButtonClick ("Back");
+		Wait (2);
+		MenuPageHandler.Instance.OnButtonClick ("Store");
+		Wait (2);
+		Assert.Null (Shown ("UnlockAllPrice"));
+	}
+
+	[Fact]
+	public void LoadingATheme2LevelPlaysTrackFour ()
+	{
+		Load ("TitleScene");
+		StaticVariables.str_SceneToLoad = "Theme2";
+		Load ("LoadingPage");
+		Assert.Equal ("BGTrack4", BGSoundManager.Instance._Source.clip.name);
+	}
+
+	[Fact]
+	public void CrawlEatZombieCrawlsWhenItsIdleTimeRunsOut ()
+	{
+		StartLevel ("Theme3", 1);
+		ZombieController zombie = Object.Instantiate (ZombieManager.Instance._ZombiesPrefab [0]).GetComponent<ZombieController> ();
+		zombie._zombieCharacteristics.mZombieFunctioningType = ZombieFunctioningType.CrawlEat_CrawlWalk;
+		zombie._zombieCharacteristics._fIdleTime = 1;
+		zombie.StartAnimationBasedOnType ();
+		Wait (1.2f);
+		Assert.Equal (ZombieState.CrawlWalk, zombie.mZombieState);
+		Assert.Equal ("WalkingTrigger", zombie._Animator.lastTrigger);
+	}
+
+	[Fact]
+	public void ScaleIsTheLengthOfTheColumns ()
+	{
+		// A quarter turn about z, scaled (2, 3, 1).
+		Matrix4x4 m = new Matrix4x4 { m01 = -3, m10 = 2, m22 = 1, m33 = 1 };
+		Vector3 scale = GARRITIX.MatrixExtension.GetScale (m);
+		Assert.Equal (new Vector3 (2, 3, 1), scale);
+	}
+}
