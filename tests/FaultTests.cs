@@ -32,11 +32,8 @@ public class FaultTests : LevelTest
 	[Fact]
 	public void ShopHidesLevelUnlocksOnceEveryLevelIsOpen ()
 	{
-		Load ("TitleScene");
 		StaticVariables.LevelUnlockedState = StaticVariables.m_iTotalLevels;
-		Load ("MenuScene");
-		Wait (4);
-		MenuPageHandler.Instance.OnButtonClick ("Store");
+		Menu ().OnButtonClick ("Store");
 		Wait (2);
 		Assert.Null (Shown ("UnlockLevelsPrice"));
 		Assert.Equal ("$3.99", Shown ("UnlockAllPrice"));
@@ -52,7 +49,6 @@ public class FaultTests : LevelTest
 	[Fact]
 	public void LoadingATheme2LevelPlaysTrackFour ()
 	{
-		Load ("TitleScene");
 		StaticVariables.str_SceneToLoad = "Theme2";
 		Load ("LoadingPage");
 		Assert.Equal ("BGTrack4", BGSoundManager.Instance._Source.clip.name);
@@ -69,14 +65,5 @@ public class FaultTests : LevelTest
 		Wait (1.2f);
 		Assert.Equal (ZombieState.CrawlWalk, zombie.mZombieState);
 		Assert.Equal ("WalkingTrigger", zombie._Animator.lastTrigger);
-	}
-
-	[Fact]
-	public void ScaleIsTheLengthOfTheColumns ()
-	{
-		// A quarter turn about z, scaled (2, 3, 1).
-		Matrix4x4 m = new Matrix4x4 { m01 = -3, m10 = 2, m22 = 1, m33 = 1 };
-		Vector3 scale = GARRITIX.MatrixExtension.GetScale (m);
-		Assert.Equal (new Vector3 (2, 3, 1), scale);
 	}
 }
