@@ -104,7 +104,7 @@ public class LevelSelectionHandler : MonoBehaviour
 
         for (int i = 0; i < arr_LevelsObjects.Length; ++i)
         {
-            arr_LevelsObjects[i].GetComponentInChildren<LevelSkullHighLightScript>().enabled = false;
+            arr_LevelsObjects[i].GetComponentInChildren<LevelSkullHighLightScript>(true).enabled = false;
             if(i < levelUnlockState)
             {
                 arr_LevelsObjects[i].SetActive(true);

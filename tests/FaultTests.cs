@@ -66,4 +66,19 @@ public class FaultTests : LevelTest
 		Assert.Equal (ZombieState.CrawlWalk, zombie.mZombieState);
 		Assert.Equal ("WalkingTrigger", zombie._Animator.lastTrigger);
 	}
+
+	[Fact]
+	public void PaidLevelUnlockOpensEveryLevelAndHidesItsButton ()
+	{
+		Load ("LevelSelectionScene");
+		Wait (1);
+		LevelSelectionHandler map = LevelSelectionHandler.Instance;
+		map.OnButtonClick ("UnlockLevels");
+		Assert.NotNull (Shown ("UnlockAllLevels"));
+
+		PhoneServices.AnswerForTest (true);
+		map.OnButtonClick ("UnlockLevels");
+		Assert.Null (Shown ("UnlockAllLevels"));
+		Assert.Equal ("Level 15", Shown ("Level15"));
+	}
 }

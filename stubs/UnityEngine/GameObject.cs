@@ -81,14 +81,14 @@ namespace UnityEngine
 			return default(T);
 		}
 
-		/// <summary>Depth first, on active objects only.</summary>
-		public T GetComponentInChildren<T> ()
+		/// <summary>Depth first, on active objects only unless includeInactive.</summary>
+		public T GetComponentInChildren<T> (bool includeInactive = false)
 		{
-			if (!activeInHierarchy)
+			if (!includeInactive && !activeInHierarchy)
 				return default(T);
 			T found = GetComponent<T> ();
 			for (int i = 0; found == null && i < transform.childCount; i++)
-				found = transform.GetChild (i).gameObject.GetComponentInChildren<T> ();
+				found = transform.GetChild (i).gameObject.GetComponentInChildren<T> (includeInactive);
 			return found;
 		}
 
