@@ -120,6 +120,16 @@ public abstract class LevelTest : GameTest
 		return Zombies ().FindAll (z => z._zombieCharacteristics._fHealthVal > 0);
 	}
 
+	/// <summary>The generators at a point of Theme3's level 1, as LevelData finds them.</summary>
+	protected static ZombieGenerationPointController[] Generators (int point)
+	{
+		Transform holder = LevelData.Instance.arr_Levels [0].arr_ZombiePoints [point].transform;
+		ZombieGenerationPointController[] generators = new ZombieGenerationPointController[holder.childCount];
+		for (int i = 0; i < holder.childCount; i++)
+			generators [i] = holder.GetChild (i).GetComponent<ZombieGenerationPointController> ();
+		return System.Array.FindAll (generators, g => g != null);
+	}
+
 	protected static GameObject Head (ZombieController zombie)
 	{
 		return zombie.transform.GetChild (0).gameObject;

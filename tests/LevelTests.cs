@@ -1,0 +1,326 @@
+using UnityEngine;
+using UnityEngine.UI;
+using Xunit;
+
+public class LevelTests : LevelTest
+{
+	[Fact]
+	public void ShotsHitAndKillAndAHeadShotPaysDoubleRaisedByGloves ()
+	{
+		StaticVariables.GlovesSelected = 2;
+		StartLevel ("Theme3", 1);
+		Assert.True (WaitUntil (() => Zombies ().Count == 1, 2));
+		Wait (0.1f);
+		ZombieController zombie = Zombies () [0];
+		float health = zombie._zombieCharacteristics._fHealthVal;
+
+		Shoot (zombie.gameObject);
+		Assert.Equal (health - 25, zombie._zombieCharacteristics._fHealthVal);
+		Assert.Equal (ZombieState.Hit, zombie.mZombieState);
+		Assert.Equal (99, FPSPlayer.Instance.WeaponBehaviorComponent.ammo);
+		Assert.Equal (99, StaticVariables.Gun1_ammo);
+
+		Shoot (Head (zombie));
+		Wait (0.5f);
+		Assert.Equal (ZombieState.Dead, zombie.mZombieState);
+		// A head shot doubles the start health; gloves tier 2 doubles the reward, then it is quartered.
+		int coins = (int)(2 * health * 2 * 0.25f);
+		Assert.Equal (coins, StaticVariables.CoinValue);
+		Assert.Equal ("HEAD SHOT", Shown ("HitMoneyText"));
+		Assert.Equal (1f / 12, UIManager.Instance.img_TargetZombieBar.fillAmount, 3);
+		Wait (3);
+		Assert.False (zombie);
+	}
+
+	[Fact]
+	public void RewardsAbove200AreCappedAndFractionsDropped ()
+	{
+		StartLevel ("Theme3", 1);
+		UIManager.Instance.OnZombieKilled (51, false);
+		Assert.Equal (12, StaticVariables.CoinValue);
+		UIManager.Instance.OnZombieKilled (1000, false);
+		Assert.InRange (StaticVariables.CoinValue - 12, 150, 199);
+	}
+
+	[Fact]
+	public void EachPointsQuotaMovesThePlayerOnAndTheLastKillCompletesTheLevel ()
+	{
+		StartLevel ("Theme3", 1);
+		for (int kills = 0; kills < 12; kills++) {
+			Assert.True (WaitUntil (() => Living ().Count > 0 && StaticVariables.mGameState == e_GAME_STATE.GamePlay, 20));
+			if (kills == 4) {
+				Assert.Equal (12f, FPSPlayer.Instance.transform.position.z, 3);
+				Assert.Equal (4, StaticVariables.m_iZombiesToKillInPoint);
+			}
+			Shoot (Head (Living () [0]));
+			Wait (0.2f);
+			if (kills == 3)
+				Assert.Equal (e_GAME_STATE.none, StaticVariables.mGameState);
+		}
+		Wait (5);
+		Assert.Equal (e_GAME_STATE.LevelComplete, StaticVariables.mGameState);
+		Assert.Equal (24f, FPSPlayer.Instance.transform.position.z, 3);
+		Assert.Equal (2, StaticVariables.LevelUnlockedState);
+		Assert.Equal ("12", Shown ("ZombieKilled"));
+		Assert.Equal ("12", Shown ("HeadShots"));
+		Assert.Equal ("" + UIManager.Instance.iCoinsAdded, Shown ("Rewards"));
+
+		UIManager.Instance.OnButtonClick ("Next");
+		Wait (1.5f);
+		Assert.Equal ("Level 2", Shown ("Level2"));
+	}
+
+	[Fact]
+	public void ZombiesKillThePlayerAndTheResumeVideoRevivesHim ()
+	{
+		StartLevel ("Theme3", 1);
+		Assert.True (WaitUntil (() => UIManager.Instance.spr_HealthProgressBar.fillAmount < 1));
+		Assert.True (WaitUntil (() => StaticVariables.mGameState == e_GAME_STATE.WatchAds));
+		Assert.Equal (0f, FPSPlayer.Instance.hitPoints);
+		UIManager.Instance.OnButtonClick ("Yes");
+		UIManager.Instance.OnButtonClick ("WatchVideo");
+		Assert.Equal (e_GAME_STATE.WatchAds, StaticVariables.mGameState);
+		Assert.Contains ("ads ResumeVideoAds", PhoneServices.Requests);
+
+		PhoneServices.AnswerForTest (true);
+		UIManager.Instance.OnButtonClick ("WatchVideo");
+		Assert.Equal (200f, FPSPlayer.Instance.hitPoints);
+		Assert.False (UIManager.Instance.obj_WatchAds.activeSelf);
+		Wait (0.6f);
+		Assert.Equal (e_GAME_STATE.GamePlay, StaticVariables.mGameState);
+	}
+
+	[Fact]
+	public void AFreeResumeRevivesWithoutAVideo ()
+	{
+		StaticVariables.UnlimitedResumes = 1;
+		StartLevel ("Theme3", 1);
+		FPSPlayer.Instance.ApplyDamage (500);
+		Wait (0.1f);
+		Assert.Equal ("Use Free Resume", Shown ("UnlimitedResume"));
+		UIManager.Instance.OnButtonClick ("Yes");
+		Wait (0.6f);
+		Assert.Equal (e_GAME_STATE.GamePlay, StaticVariables.mGameState);
+		Assert.Equal (200f, FPSPlayer.Instance.hitPoints);
+	}
+
+	[Fact]
+	public void ASavePeopleLevelFailsWhenThePersonDies ()
+	{
+		StartLevel ("Theme3", 6);
+		Assert.False (UIManager.Instance.btn_Health.activeSelf);
+		HumanAnimationController person = Find<HumanAnimationController> ();
+		Assert.True (WaitUntil (() => person.f_HealthVal < 100));
+		Assert.Equal ("HitTrigger", person.GetComponent<Animator> ().lastTrigger);
+		Assert.True (WaitUntil (() => StaticVariables.mGameState == e_GAME_STATE.WatchAds));
+		Assert.True (person.f_HealthVal <= 0);
+		Assert.Equal (200f, FPSPlayer.Instance.hitPoints);
+		UIManager.Instance.OnButtonClick ("No");
+		Wait (5);
+		Assert.Equal (e_GAME_STATE.LevelFailed, StaticVariables.mGameState);
+	}
+
+	[Fact]
+	public void ArmourRaisesThePlayersHealthByHalfATier ()
+	{
+		StaticVariables.ArmorSelected = 3;
+		StartLevel ("Theme3", 1);
+		Assert.Equal (500f, FPSPlayer.Instance.maximumHitPoints);
+		Assert.Equal (500f, FPSPlayer.Instance.hitPoints);
+		FPSPlayer.Instance.ApplyDamage (150);
+		Wait (0.5f);
+		Assert.Equal (0.5f, UIManager.Instance.spr_HealthArmorProgressBar.fillAmount, 3);
+	}
+
+	[Fact]
+	public void HealthPackHealsAThirdAndAnEmptyPackGreysItsButton ()
+	{
+		StaticVariables.HealthPackCount = 1;
+		StartLevel ("Theme3", 1);
+		FPSPlayer.Instance.ApplyDamage (150);
+		UIManager.Instance.OnButtonClick ("HealthIncrease");
+		Assert.Equal (50 + 200 / 3f, FPSPlayer.Instance.hitPoints, 3);
+		Assert.Equal (1, StaticVariables.ACH_HealthPackCount);
+		Assert.False (UIManager.Instance.btn_HealthPack.GetComponent<Button> ().interactable);
+		Assert.Equal (0.5f, UIManager.Instance.btn_HealthPack.GetComponent<Image> ().color.a);
+
+		UIManager.Instance.OnButtonClick ("HealthIncrease");
+		Assert.Equal (0, StaticVariables.HealthPackCount);
+		Assert.Equal (50 + 200 / 3f, FPSPlayer.Instance.hitPoints, 3);
+	}
+
+	[Fact]
+	public void FreezeStopsZombiesForThreeSeconds ()
+	{
+		StartLevel ("Theme3", 1);
+		Assert.True (WaitUntil (() => Living ().Count > 0 && Living () [0].mZombieState == ZombieState.Walk, 5));
+		ZombieController zombie = Living () [0];
+		UIManager.Instance.OnButtonClick ("Freeze");
+		UIManager.Instance.OnButtonClick ("Freeze");
+		Assert.Equal (2, StaticVariables.FreezeCount);
+		Vector3 frozen = zombie.transform.position;
+		Wait (2.9f);
+		Assert.Equal (frozen, zombie.transform.position);
+		Wait (0.3f);
+		Assert.False (StaticVariables.m_bFreezePowerUp);
+		Assert.NotEqual (frozen, zombie.transform.position);
+	}
+
+	[Fact]
+	public void DistractionShowsTheDecoyAndSparesThePlayerForAWhile ()
+	{
+		StartLevel ("Theme3", 1);
+		UIManager.Instance.OnButtonClick ("Distraction");
+		Assert.Equal (2, StaticVariables.DistractionCount);
+		Assert.NotNull (GameObject.Find ("DistractionObject"));
+		Assert.True (WaitUntil (() => Zombies ().Count == 1, 2));
+		Zombies () [0].HitPlayerThroughAnimation ();
+		Assert.Equal (200f, FPSPlayer.Instance.hitPoints);
+
+		Wait (10);
+		Assert.Null (GameObject.Find ("DistractionObject"));
+		Assert.False (StaticVariables.m_bDistractionPowerUp);
+		float hitPoints = FPSPlayer.Instance.hitPoints;
+		Zombies () [0].HitPlayerThroughAnimation ();
+		Assert.Equal (hitPoints - 10, FPSPlayer.Instance.hitPoints);
+	}
+
+	[Fact]
+	public void AmmoIsBoughtByTapOrAutoBuyAndShortfallsAreSaid ()
+	{
+		StaticVariables.CoinValue = 250;
+		StartLevel ("Theme3", 1);
+		UIManager.Instance.OnButtonClick ("AmmoBuy");
+		Assert.Equal (150, StaticVariables.CoinValue);
+		Assert.Equal (112, StaticVariables.Gun1_ammo);
+		Assert.Equal (112, FPSPlayer.Instance.WeaponBehaviorComponent.ammo);
+		Assert.Equal ("-100", Shown ("AmmoBuyMoneyText"));
+
+		FPSPlayer.Instance.WeaponBehaviorComponent.ammo = 0;
+		Shoot (null);
+		Assert.Equal ("Bullets Not Avaliable..", Shown ("BuyBulletsText"));
+		StaticVariables.AutoBuy = 1;
+		Shoot (null);
+		Assert.Equal (50, StaticVariables.CoinValue);
+		Assert.Equal (124, FPSPlayer.Instance.WeaponBehaviorComponent.ammo);
+
+		Wait (3.5f);
+		UIManager.Instance.OnButtonClick ("AmmoBuy");
+		Assert.Equal (50, StaticVariables.CoinValue);
+		Assert.Equal ("Cash Not Avaliable..", Shown ("BuyBulletsText"));
+	}
+
+	[Fact]
+	public void PausePageTogglesSettingsAndTheControlLayoutThenResumes ()
+	{
+		StartLevel ("Theme3", 1);
+		UIManager ui = UIManager.Instance;
+		Assert.Equal (ui.Rft_Shoot.GetComponent<RectTransform> ().anchorMin, ui.btn_Shoot.GetComponent<RectTransform> ().anchorMin);
+		ui.OnButtonClick ("Pause");
+		ui.OnButtonClick ("HealthIncrease");
+		Wait (1.5f);
+		Assert.Equal (e_GAME_STATE.Pause, StaticVariables.mGameState);
+		Assert.Equal (3, StaticVariables.HealthPackCount);
+
+		ui.OnButtonClick ("Controls");
+		ui.OnButtonClick ("Music");
+		Assert.Equal ("Controls: left hand", Shown ("ControlsLeft"));
+		Assert.Equal (ui.Lft_Shoot.GetComponent<RectTransform> ().anchoredPosition3D, ui.btn_Shoot.GetComponent<RectTransform> ().anchoredPosition3D);
+		Assert.Equal (ui.Lft_Freeze.GetComponent<RectTransform> ().anchorMax, ui.btn_Freeze.GetComponent<RectTransform> ().anchorMax);
+		Assert.Equal (0f, BGSoundManager.Instance._Source.volume);
+
+		ui.OnButtonClick ("Resume");
+		Wait (1);
+		Assert.Equal (e_GAME_STATE.GamePlay, StaticVariables.mGameState);
+		Assert.False (ui.obj_Pause.activeSelf);
+	}
+
+	[Fact]
+	public void LevelNineOpensOnItsInstruction ()
+	{
+		StartLevel ("Theme1", 9);
+		Assert.Equal (e_GAME_STATE.Instruction, StaticVariables.mGameState);
+		UIManager.Instance.OnButtonClick ("Pause");
+		Assert.True (UIManager.Instance.obj_Instruction.activeSelf);
+		UIManager.Instance.OnButtonClick ("Close");
+		Assert.Equal (e_GAME_STATE.GamePlay, StaticVariables.mGameState);
+		Assert.False (UIManager.Instance.obj_Instruction.activeSelf);
+	}
+
+	[Fact]
+	public void EnemyMapShowsABlipPerLivingZombie ()
+	{
+		StartLevel ("Theme3", 1);
+		Assert.True (WaitUntil (() => Zombies ().Count == 1, 2));
+		Wait (0.1f);
+		ZombieController zombie = Zombies () [0];
+		Blip blip = Find<Blip> ();
+		Vector3 offset = zombie.transform.position - FPSPlayer.Instance.transform.position;
+		Assert.Equal (new Vector3 (offset.x, offset.z, 0) * 5, blip.transform.localPosition);
+
+		UIManager.Instance.OnButtonClick ("Pause");
+		Wait (1.5f);
+		Assert.False (blip.gameObject.activeSelf);
+		UIManager.Instance.OnButtonClick ("Resume");
+		Wait (1.5f);
+		Assert.True (blip.gameObject.activeSelf);
+		zombie.HitEffectOnBlast ();
+		Wait (0.1f);
+		Assert.False (blip.gameObject.activeSelf);
+	}
+
+	[Fact]
+	public void RewardVideoDoublesTheLevelsCoinsAndCoinVideosPayOnTheResults ()
+	{
+		StartLevel ("Theme3", 1);
+		for (int i = 0; i < 12; i++)
+			UIManager.Instance.OnZombieKilled (80, false);
+		Wait (5);
+		Assert.Equal (e_GAME_STATE.LevelComplete, StaticVariables.mGameState);
+		UIManager.Instance.OnButtonClick ("RewardVideo");
+		Assert.Equal (240, StaticVariables.CoinValue);
+
+		PhoneServices.AnswerForTest (true);
+		UIManager.Instance.OnButtonClick ("RewardVideo");
+		Wait (0.5f);
+		Assert.Equal (480, StaticVariables.CoinValue);
+		Assert.Equal ("480", Shown ("Rewards"));
+		Assert.Null (Shown ("RewardVideoButton"));
+		UIManager.Instance.OnButtonClick ("CoinAds");
+		Assert.Equal ("580", Shown ("Coins"));
+	}
+
+	[Fact]
+	public void MusicFadesOutForTheResultsButNeverAboveItsSetting ()
+	{
+		StartLevel ("Theme3", 1);
+		FPSPlayer.Instance.ApplyDamage (500);
+		UIManager.Instance.OnButtonClick ("No");
+		Wait (1.5f);
+		Assert.Equal (0f, BGSoundManager.Instance._Source.volume);
+		Wait (5);
+		Assert.Equal (1f, BGSoundManager.Instance._Source.volume);
+
+		StaticVariables.MusicState = 0;
+		UIManager.Instance.OnButtonClick ("Retry");
+		Wait (1.5f);
+		StaticVariables.str_LsSceneSelected = "Theme3";
+		GunSelectionHandler.Instance.OnButtonClick ("Play");
+		Wait (1.5f);
+		FPSPlayer.Instance.ApplyDamage (500);
+		UIManager.Instance.OnButtonClick ("No");
+		Wait (7);
+		Assert.Equal (0f, BGSoundManager.Instance._Source.volume);
+	}
+
+	[Fact]
+	public void AchievementsUnlockOnceWhenTheirTargetIsReached ()
+	{
+		StaticVariables.ACH_HEadShotCount = 24;
+		StartLevel ("Theme3", 1);
+		UIManager.Instance.OnZombieKilled (80, true);
+		UIManager.Instance.OnZombieKilled (80, true);
+		UIManager.Instance.OnButtonClick ("Grenade");
+		Assert.Equal (new[] { "pgs UnlockAchievement 0" }, PhoneServices.Requests.FindAll (r => r.Contains ("Achievement")));
+	}
+}
