@@ -64,10 +64,10 @@ public static class StaticVariables
 	public const int i_AmmoPurchaseCost = 100;
 
 	public const int i_Gun1Cost = 0;
-	public const int i_Gun2Cost = 1500;
-	public const int i_Gun3Cost = 3000;
-	public const int i_Gun4Cost = 5000;
-	public const int i_Gun5Cost = 8000;
+	public const int i_Gun2Cost = 500;
+	public const int i_Gun3Cost = 1500;
+	public const int i_Gun4Cost = 3000;
+	public const int i_Gun5Cost = 5000;
 
 	// Videos to watch to unlock each gun.
 	public const int i_Gun1Video = 0;

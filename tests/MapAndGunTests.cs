@@ -59,22 +59,22 @@ public class MapAndGunTests : GameTest
 
 		guns.OnButtonClick ("Next");
 		Assert.Equal ("Shot Gun", Shown ("GunName"));
-		Assert.Equal ("1500", Shown ("GunPrice"));
+		Assert.Equal ("500", Shown ("GunPrice"));
 		Assert.Equal ("3", Shown ("VideosToUnlock"));
 		guns.OnButtonClick ("Buy");
-		Assert.Equal (3500, StaticVariables.CoinValue);
+		Assert.Equal (4500, StaticVariables.CoinValue);
 		Assert.Equal ("11000", PlayerPrefs.GetString (StaticVariables.str_GunsUnlocked));
 		Assert.Equal ("8", Shown ("ReloadAmmo"));
 		Assert.Equal ("300", Shown ("UpgradePrice"));
 
 		guns.OnButtonClick ("Upgrade");
-		Assert.Equal (3200, StaticVariables.CoinValue);
+		Assert.Equal (4200, StaticVariables.CoinValue);
 		Assert.Equal ("10", Shown ("ReloadAmmo"));
 		Assert.Equal (70, StaticVariables.i_SelectedGun_Damage);
 		Assert.Equal ("600", Shown ("UpgradePrice"));
 
 		guns.OnButtonClick ("AmmoBuy");
-		Assert.Equal (3100, StaticVariables.CoinValue);
+		Assert.Equal (4100, StaticVariables.CoinValue);
 		Assert.Equal ("/110", Shown ("AvailableAmmo"));
 
 		guns.OnButtonClick ("Play");
