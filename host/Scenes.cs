@@ -72,10 +72,18 @@ public static class Scenes
 		target.GetType ().GetField (field, BindingFlags.Instance | BindingFlags.NonPublic).SetValue (target, value);
 	}
 
-	/// <summary>An on/off pair of settings labels.</summary>
-	static GameObject Toggle (GameObject parent, string name, bool on)
+	/// <summary>
+	/// The settings' on and off labels (obj_SoundOn to obj_ControlsOff), as the menu and the pause
+	/// page both have them.
+	/// </summary>
+	static void Toggles (object handler, GameObject parent)
 	{
-		return Txt (name + (on ? "On" : "Off"), parent, name + ": " + (on ? "on" : "off")).gameObject;
+		foreach (string name in new[] { "Sound", "Music", "AutoBuy", "Controls" }) {
+			foreach (string state in new[] { "On", "Off" }) {
+				string label = name == "Controls" ? (state == "On" ? "right hand" : "left hand") : state.ToLower ();
+				handler.GetType ().GetField ("obj_" + name + state).SetValue (handler, Txt (name + state, parent, name + ": " + label).gameObject);
+			}
+		}
 	}
 
 	static GameObject Button (string name, GameObject parent, string label)
@@ -132,14 +140,7 @@ public static class Scenes
 		settings.obj_Credits = Txt ("Credits", page, "A zombie shooter. Code: the game's team.").gameObject;
 		settings.arr_ScalingObjects = new GameObject[] { Button ("BackButton", page, "Back"), Button ("CreditsButton", page, "Credits") };
 		menu.txt_SettingsCoinStore = Txt ("Coins", page);
-		menu.obj_SoundOn = Toggle (settings.obj_Settings, "Sound", true);
-		menu.obj_SoundOff = Toggle (settings.obj_Settings, "Sound", false);
-		menu.obj_MusicOn = Toggle (settings.obj_Settings, "Music", true);
-		menu.obj_MusicOff = Toggle (settings.obj_Settings, "Music", false);
-		menu.obj_AutoBuyOn = Toggle (settings.obj_Settings, "AutoBuy", true);
-		menu.obj_AutoBuyOff = Toggle (settings.obj_Settings, "AutoBuy", false);
-		menu.obj_ControlsOn = Txt ("ControlsRight", settings.obj_Settings, "Controls: right hand").gameObject;
-		menu.obj_ControlsOff = Txt ("ControlsLeft", settings.obj_Settings, "Controls: left hand").gameObject;
+		Toggles (menu, settings.obj_Settings);
 		menu.obj_Settings = page;
 		page.SetActive (false);
 
@@ -420,14 +421,7 @@ public static class Scenes
 		GameObject[] pauseButtons = { Button ("ResumeButton", ui.obj_Pause, "Resume"), Button ("RetryButton", ui.obj_Pause, "Retry"), Button ("HomeButton", ui.obj_Pause, "Home") };
 		ui.obj_Pause.AddComponent<PopUpAnimations> ().arr_ScalingObjects = pauseButtons;
 		ui.txt_CoinsPause = Txt ("Coins", ui.obj_Pause);
-		ui.obj_SoundOn = Toggle (ui.obj_Pause, "Sound", true);
-		ui.obj_SoundOff = Toggle (ui.obj_Pause, "Sound", false);
-		ui.obj_MusicOn = Toggle (ui.obj_Pause, "Music", true);
-		ui.obj_MusicOff = Toggle (ui.obj_Pause, "Music", false);
-		ui.obj_AutoBuyOn = Toggle (ui.obj_Pause, "AutoBuy", true);
-		ui.obj_AutoBuyOff = Toggle (ui.obj_Pause, "AutoBuy", false);
-		ui.obj_ControlsOn = Txt ("ControlsRight", ui.obj_Pause, "Controls: right hand").gameObject;
-		ui.obj_ControlsOff = Txt ("ControlsLeft", ui.obj_Pause, "Controls: left hand").gameObject;
+		Toggles (ui, ui.obj_Pause);
 		ui.obj_Pause.SetActive (false);
 
 		ui.obj_LevelFailed = Result (hud, "LevelFailed", out ui.txt_CoinsLevelFailed, "Level Failed", "CoinAds", "Home", "Retry");

@@ -3,22 +3,15 @@ using UnityEngine;
 /// <summary>
 /// Background music, made in the first scene and kept across scenes. The volume follows MusicState.
 /// </summary>
-public class BGSoundManager : MonoBehaviour
+public class BGSoundManager : KeptAcrossScenes<BGSoundManager>
 {
-	public static BGSoundManager Instance;
-
 	public AudioSource _Source;
 	public AudioClip[] arr_BGClips;
 
 	void Awake ()
 	{
-		if (Instance) {
-			Destroy (gameObject);
-			return;
-		}
-		Instance = this;
-		DontDestroyOnLoad (gameObject);
-		_Source.volume = StaticVariables.MusicState;
+		if (KeepFirstCopy ())
+			_Source.volume = StaticVariables.MusicState;
 	}
 
 	/// <summary>

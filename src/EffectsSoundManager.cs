@@ -4,22 +4,15 @@ using UnityEngine;
 /// Sound effects, each played once, made in the first scene and kept across scenes. The volume
 /// follows SoundState.
 /// </summary>
-public class EffectsSoundManager : MonoBehaviour
+public class EffectsSoundManager : KeptAcrossScenes<EffectsSoundManager>
 {
-	public static EffectsSoundManager Instance;
-
 	public AudioSource _Source;
 	public AudioClip clip_Button, clip_GunSelected, clip_LevelFailed, clip_ZombieHitPlayer, clip_ZombieHitPeople;
 
 	void Awake ()
 	{
-		if (Instance) {
-			Destroy (gameObject);
-			return;
-		}
-		Instance = this;
-		DontDestroyOnLoad (gameObject);
-		_Source.volume = StaticVariables.SoundState;
+		if (KeepFirstCopy ())
+			_Source.volume = StaticVariables.SoundState;
 	}
 
 	public void PlayButtonSound ()

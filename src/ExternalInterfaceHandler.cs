@@ -38,10 +38,8 @@ public enum eADS_STATE
 /// The game's one door to the phone's services: ads, billing, Play Games, Facebook and the store
 /// page. Made in the first scene and kept across scenes.
 /// </summary>
-public class ExternalInterfaceHandler : MonoBehaviour
+public class ExternalInterfaceHandler : KeptAcrossScenes<ExternalInterfaceHandler>
 {
-	public static ExternalInterfaceHandler Instance;
-
 	// Price labels by product index: 0 all guns, 1 all levels, 2 both, 3 no ads, 4 to 8 coin packs 1 to 5.
 	string[] arr_ProductPrices = { "$2.99", "$1.99", "$3.99", "$0.99", "$0.99", "$1.99", "$4.99", "$9.99", "$19.99" };
 	int[] arr_CoinPackValues = { 1000, 2500, 6000, 15000, 40000 };
@@ -49,12 +47,7 @@ public class ExternalInterfaceHandler : MonoBehaviour
 
 	void Awake ()
 	{
-		if (Instance) {
-			Destroy (gameObject);
-			return;
-		}
-		Instance = this;
-		DontDestroyOnLoad (gameObject);
+		KeepFirstCopy ();
 	}
 
 	/// <summary>

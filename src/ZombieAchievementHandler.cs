@@ -4,22 +4,15 @@ using UnityEngine;
 /// Unlocks each achievement once, when its counter reaches its target. Made in the first scene and
 /// kept across scenes.
 /// </summary>
-public class ZombieAchievementHandler : MonoBehaviour
+public class ZombieAchievementHandler : KeptAcrossScenes<ZombieAchievementHandler>
 {
-	public static ZombieAchievementHandler Instance;
-
 	// Targets in achievement order: head shots, health packs used, grenades used, freezes used,
 	// ammo bought, guns owned, armour tiers bought, gloves tiers bought.
 	int[] arr_Targets = { 25, 10, 10, 10, 10, 5, 4, 4 };
 
 	void Awake ()
 	{
-		if (Instance) {
-			Destroy (gameObject);
-			return;
-		}
-		Instance = this;
-		DontDestroyOnLoad (gameObject);
+		KeepFirstCopy ();
 	}
 
 	public void CheckForAchievements ()

@@ -224,7 +224,7 @@ public class LevelTests : LevelTest
 
 		ui.OnButtonClick ("Controls");
 		ui.OnButtonClick ("Music");
-		Assert.Equal ("Controls: left hand", Shown ("ControlsLeft"));
+		Assert.Equal ("Controls: left hand", Shown ("ControlsOff"));
 		Assert.Equal (ui.Lft_Shoot.GetComponent<RectTransform> ().anchoredPosition3D, ui.btn_Shoot.GetComponent<RectTransform> ().anchoredPosition3D);
 		Assert.Equal (ui.Lft_Freeze.GetComponent<RectTransform> ().anchorMax, ui.btn_Freeze.GetComponent<RectTransform> ().anchorMax);
 		Assert.Equal (0f, BGSoundManager.Instance._Source.volume);

@@ -65,7 +65,7 @@ public class MenuTests : GameTest
 		Assert.Equal (0f, BGSoundManager.Instance._Source.volume);
 		Assert.Equal ("Sound: off", Shown ("SoundOff"));
 		Assert.Equal ("AutoBuy: on", Shown ("AutoBuyOn"));
-		Assert.Equal ("Controls: left hand", Shown ("ControlsLeft"));
+		Assert.Equal ("Controls: left hand", Shown ("ControlsOff"));
 
 		SettingsPageScript settings = Find<SettingsPageScript> ();
 		settings.onButtonClick ("Credits");
