@@ -56,6 +56,7 @@ public class ExternalInterfaceHandler : KeptAcrossScenes<ExternalInterfaceHandle
 	/// </summary>
 	public void OnExternalCallFromGame (eBUTTON_CALL_STATE mState, System.Action<eBUTTON_CALL_STATE> callBack)
 	{
+		// The calls up to PromoCode are only passed on; videos go to ads, the rest to billing.
 		if (mState <= eBUTTON_CALL_STATE.PromoCode) {
 			PhoneServices.Request ("external", string.Empty + mState);
 			return;

@@ -101,7 +101,7 @@ namespace UnityEngine
 				if (pair.Key is Component && !(pair.Key is Transform))
 					CopyFields (pair.Key, pair.Value, map, typeof(Component));
 			if (parent != null)
-				copy.transform.parent = parent;
+				copy.transform.SetParentQuietly (parent);
 			if (position.HasValue)
 				copy.transform.position = position.Value;
 			if (rotation.HasValue)
