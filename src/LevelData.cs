@@ -1,4 +1,5 @@
 using System.Collections;
+using System.Collections.Generic;
 using UnityEngine;
 
 /// <summary>
@@ -53,15 +54,25 @@ public class LevelData : MonoBehaviour
 		UIManager.Instance.SetButtonsBasedOnSavePeople (mLevel.isSavePeople);
 	}
 
+	/// <summary>
+	/// The generators of a point are the children of its object.
+	/// </summary>
+	List<ZombieGenerationPointController> getGenerators (int index)
+	{
+		List<ZombieGenerationPointController> generators = new List<ZombieGenerationPointController> ();
+		Transform point = mLevel.arr_ZombiePoints [index].transform;
+		for (int i = 0; i < point.childCount; i++) {
+			if (point.GetChild (i).GetComponent<ZombieGenerationPointController> ())
+				generators.Add (point.GetChild (i).GetComponent<ZombieGenerationPointController> ());
+		}
+		return generators;
+	}
+
 	int getZombiesInPoint (int index)
 	{
 		int count = 0;
-		Transform point = mLevel.arr_ZombiePoints [index].transform;
-		for (int i = 0; i < point.childCount; i++) {
-			ZombieGenerationPointController generator = point.GetChild (i).GetComponent<ZombieGenerationPointController> ();
-			if (generator)
-				count += generator.i_TotalZombiesToCreate;
-		}
+		foreach (ZombieGenerationPointController generator in getGenerators (index))
+			count += generator.i_TotalZombiesToCreate;
 		return count;
 	}
 
@@ -92,12 +103,8 @@ public class LevelData : MonoBehaviour
 	public IEnumerator OnRetryAfterVideo ()
 	{
 		FPSPlayer.Instance.HealPlayer (FPSPlayer.Instance.maximumHitPoints, false);
-		Transform point = mLevel.arr_ZombiePoints [i_CurrentPoint].transform;
-		for (int i = 0; i < point.childCount; i++) {
-			ZombieGenerationPointController generator = point.GetChild (i).GetComponent<ZombieGenerationPointController> ();
-			if (generator)
-				generator.ResetData ();
-		}
+		foreach (ZombieGenerationPointController generator in getGenerators (i_CurrentPoint))
+			generator.ResetData ();
 		yield return new WaitForSeconds (f_ResumeDelay);
 		StaticVariables.mGameState = e_GAME_STATE.GamePlay;
 	}

@@ -83,11 +83,14 @@ public class LevelTests : LevelTest
 		Assert.Contains ("ads ResumeVideoAds", PhoneServices.Requests);
 
 		PhoneServices.AnswerForTest (true);
+		int zombies = Zombies ().Count;
 		UIManager.Instance.OnButtonClick ("WatchVideo");
 		Assert.Equal (200f, FPSPlayer.Instance.hitPoints);
 		Assert.False (UIManager.Instance.obj_WatchAds.activeSelf);
 		Wait (0.6f);
 		Assert.Equal (e_GAME_STATE.GamePlay, StaticVariables.mGameState);
+		Wait (1);
+		Assert.Equal (zombies + 1, Zombies ().Count);
 	}
 
 	[Fact]
