@@ -68,7 +68,7 @@ namespace UnityEngine
 			foreach (Coroutine c in coroutines.ToArray ()) {
 				if (!c.owner || c.owner.destroyPending || !c.owner.gameObject.activeInHierarchy)
 					coroutines.Remove (c);
-				else if (c.lastFrame != frameCount && Time.timeExact >= c.resumeAt - 1e-4 && coroutines.Contains (c) && !Step (c))
+				else if (c.lastFrame != frameCount && Time.timeExact >= c.resumeAt - 1e-4 && !Step (c))
 					coroutines.Remove (c);
 			}
 			foreach (var invoke in invokes.ToArray ()) {
