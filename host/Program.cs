@@ -37,26 +37,35 @@ public static class Program
 		}
 	}
 
-	/// <summary>Calls OnButtonClick or onButtonClick of the active component of that type.</summary>
-	static void Tap (string typeName, string arg)
+	/// <summary>
+	/// Presses the shown button that sends arg to the active component of that type, as a Unity
+	/// Button's OnClick calls its handler. A hidden or greyed-out button can't be pressed.
+	/// </summary>
+	public static void Tap (string typeName, string arg)
 	{
+		arg = arg ?? string.Empty;
 		foreach (Component c in EngineHost.ActiveComponents ()) {
-			if (c.GetType ().Name != typeName)
+			ButtonClick button = c as ButtonClick;
+			if (button == null || button.arg != arg || !button.handler || !button.handler.enabled || !button.handler.gameObject.activeInHierarchy || button.handler.GetType ().Name != typeName)
 				continue;
-			MethodInfo method = c.GetType ().GetMethod ("OnButtonClick") ?? c.GetType ().GetMethod ("onButtonClick");
-			if (method == null)
-				break;
-			EngineHost.Call (c, method, method.GetParameters ().Length == 0 ? new object[0] : new object[] { arg ?? string.Empty });
+			Button look = button.GetComponent<Button> ();
+			if (look != null && !(look.enabled && look.interactable))
+				continue;
+			MethodInfo method = button.handler.GetType ().GetMethod ("OnButtonClick") ?? button.handler.GetType ().GetMethod ("onButtonClick");
+			EngineHost.Call (button.handler, method, method.GetParameters ().Length == 0 ? new object[0] : new object[] { arg });
 			return;
 		}
-		Console.WriteLine ("No active button handler " + typeName);
+		Console.WriteLine ("No such button is shown: " + typeName + " " + arg);
 	}
 
-	/// <summary>The Shoot button: fires at the nearest living zombie, or at its head.</summary>
-	static void Shoot (bool atHead)
+	/// <summary>
+	/// The Shoot button, shown only while the level is played: fires at the nearest living zombie,
+	/// or at its head.
+	/// </summary>
+	public static void Shoot (bool atHead)
 	{
-		if (!FPSPlayer.Instance) {
-			Console.WriteLine ("No player in this scene");
+		if (StaticVariables.mGameState != e_GAME_STATE.GamePlay || !FPSPlayer.Instance) {
+			Console.WriteLine ("Shoot can't be pressed now");
 			return;
 		}
 		ZombieController nearest = null;

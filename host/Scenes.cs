@@ -73,22 +73,41 @@ public static class Scenes
 	}
 
 	/// <summary>
-	/// The settings' on and off labels (obj_SoundOn to obj_ControlsOff), as the menu and the pause
-	/// page both have them.
+	/// The settings' buttons with their on and off labels (obj_SoundOn to obj_ControlsOff), as the
+	/// menu and the pause page both have them.
 	/// </summary>
-	static void Toggles (object handler, GameObject parent)
+	static void Toggles (MonoBehaviour handler, GameObject parent)
 	{
 		foreach (string name in new[] { "Sound", "Music", "AutoBuy", "Controls" }) {
+			GameObject button = Click (Obj (name, parent), handler, name);
 			foreach (string state in new[] { "On", "Off" }) {
 				string label = name == "Controls" ? (state == "On" ? "right hand" : "left hand") : state.ToLower ();
-				handler.GetType ().GetField ("obj_" + name + state).SetValue (handler, Txt (name + state, parent, name + ": " + label).gameObject);
+				handler.GetType ().GetField ("obj_" + name + state).SetValue (handler, Txt (name + state, button, name + ": " + label).gameObject);
 			}
 		}
 	}
 
-	static GameObject Button (string name, GameObject parent, string label)
+	/// <summary>Makes an object a button whose OnClick sends arg to handler.</summary>
+	static GameObject Click (GameObject button, MonoBehaviour handler, string arg)
 	{
-		return Txt (name, parent, label).gameObject;
+		ButtonClick click = button.AddComponent<ButtonClick> ();
+		click.handler = handler;
+		click.arg = arg;
+		return button;
+	}
+
+	static GameObject Button (string name, GameObject parent, string label, MonoBehaviour handler, string arg)
+	{
+		return Click (Txt (name, parent, label).gameObject, handler, arg);
+	}
+
+	/// <summary>Buttons named and labelled after what they send.</summary>
+	static GameObject[] Buttons (GameObject parent, MonoBehaviour handler, params string[] args)
+	{
+		GameObject[] buttons = new GameObject[args.Length];
+		for (int i = 0; i < args.Length; i++)
+			buttons [i] = Button (args [i] + "Button", parent, args [i], handler, args [i]);
+		return buttons;
 	}
 
 	#endregion
@@ -115,6 +134,7 @@ public static class Scenes
 		title.obj_LetterB = Img ("LetterB", title.gameObject);
 		title.obj_Title = Img ("Title", title.gameObject);
 		title.obj_TapToPlay = Txt ("TapToPlay", title.gameObject, "Tap To Play");
+		Click (title.obj_TapToPlay.gameObject, title, string.Empty);
 	}
 
 	static void MenuScene ()
@@ -123,24 +143,24 @@ public static class Scenes
 		MenuPageHandler menu = Add<MenuPageHandler> ("MenuPage", canvas);
 		menu.txt_StoreCoinValuesMenu = Txt ("Coins", menu.gameObject);
 		menu.txt_SignIn = Txt ("SignIn", menu.gameObject, "Sign In");
+		Click (menu.txt_SignIn.gameObject, menu, "SignIn");
+		Buttons (menu.gameObject, menu, "CoinAds", "LB", "AH");
 
 		MenuTitleAnimation title = Add<MenuTitleAnimation> ("MenuTitle", canvas);
 		title.obj_Title = Img ("Title", title.gameObject);
 		title.obj_Star = Img ("Star", title.gameObject);
 		title.Obj_Skull = Img ("Skull", title.gameObject);
-		title.arr_ScalingObjects = new GameObject[] {
-			Button ("PlayButton", title.gameObject, "Play"), Button ("StoreButton", title.gameObject, "Store"),
-			Button ("SettingsButton", title.gameObject, "Settings"), Button ("MoreGamesButton", title.gameObject, "More Games")
-		};
+		title.arr_ScalingObjects = Buttons (title.gameObject, menu, "Play", "Store", "Settings", "MoreGames");
 
 		SettingsPageScript settings = Add<SettingsPageScript> ("SettingsPage", canvas);
 		GameObject page = settings.gameObject;
 		settings.txt_Title = Txt ("SettingsTitle", page);
 		settings.obj_Settings = Obj ("SettingsList", page);
 		settings.obj_Credits = Txt ("Credits", page, "A zombie shooter. Code: the game's team.").gameObject;
-		settings.arr_ScalingObjects = new GameObject[] { Button ("BackButton", page, "Back"), Button ("CreditsButton", page, "Credits") };
+		settings.arr_ScalingObjects = Buttons (page, settings, "Back", "Credits");
 		menu.txt_SettingsCoinStore = Txt ("Coins", page);
 		Toggles (menu, settings.obj_Settings);
+		Buttons (settings.obj_Settings, menu, "Promo");
 		menu.obj_Settings = page;
 		page.SetActive (false);
 
@@ -171,10 +191,7 @@ public static class Scenes
 	{
 		StorePageHandler store = Add<StorePageHandler> ("Store", canvas);
 		GameObject root = store.gameObject;
-		store.arr_ScalingObjects = new GameObject[] {
-			Button ("ConsumablesButton", root, "Consumables"), Button ("UpgradesButton", root, "Upgrades"),
-			Button ("ShopButton", root, "Shop"), Button ("BackButton", root, "Back")
-		};
+		store.arr_ScalingObjects = Buttons (root, store, "Consumables", "Upgrades", "Shop", "Back");
 		store.btn_Consumables = Obj ("ConsumablesTab", root);
 		store.btn_Upgrades = Obj ("UpgradesTab", root);
 		store.bnt_Store = Obj ("ShopTab", root);
@@ -185,11 +202,11 @@ public static class Scenes
 		GameObject list = Obj ("ConsumablesList", consumables);
 		scroll.content = (RectTransform)list.transform;
 		store.txt_GrenadeAvaliable = Txt ("GrenadeCount", list);
-		store.txt_GrenadeCost = Txt ("GrenadeCost", list);
+		store.txt_GrenadeCost = Click (Txt ("GrenadeCost", list).gameObject, store, "grenade").GetComponent<Text> ();
 		store.txt_FreezeAvaliable = Txt ("FreezeCount", list);
-		store.txt_FreezeCost = Txt ("FreezeCost", list);
+		store.txt_FreezeCost = Click (Txt ("FreezeCost", list).gameObject, store, "freeze").GetComponent<Text> ();
 		store.txt_HealthAvaliable = Txt ("HealthCount", list);
-		store.txt_HealthCost = Txt ("HealthCost", list);
+		store.txt_HealthCost = Click (Txt ("HealthCost", list).gameObject, store, "health").GetComponent<Text> ();
 
 		GameObject upgrades = store.obj_UpgradesParent = Obj ("UpgradesPage", root);
 		store.txt_SelectedArmorValue = Txt ("SelectedArmor", upgrades, "0%");
@@ -198,6 +215,7 @@ public static class Scenes
 		store.spr_SelectedGloves = Img ("SelectedGlovesIcon", upgrades);
 		store.spr_Armor = Assets<Sprite> ("Armor", 4);
 		store.spr_Gloves = Assets<Sprite> ("Gloves", 4);
+		Buttons (upgrades, store, "ArmorUpgrade", "GlovesUpgrade");
 		store.btn_SelectedArmorHighlight = Obj ("ArmorTab", upgrades);
 		store.btn_SelectedGlovesHighlight = Obj ("GlovesTab", upgrades);
 		store.obj_ArmorParent = Obj ("ArmorList", upgrades);
@@ -207,12 +225,12 @@ public static class Scenes
 		store.obj_GlowArmor = new Image[4];
 		store.obj_GlowGloves = new Image[4];
 		for (int i = 0; i < 4; i++) {
-			store.obj_GlowArmor [i] = Img ("ArmorGlow" + (i + 1), store.obj_ArmorParent);
-			store.obj_GlowGloves [i] = Img ("GlovesGlow" + (i + 1), store.obj_GlovesParent);
+			store.obj_GlowArmor [i] = Click (Obj ("Armor" + (i + 1), store.obj_ArmorParent), store, string.Empty + (i + 1)).AddComponent<Image> ();
+			store.obj_GlowGloves [i] = Click (Obj ("Gloves" + (i + 1), store.obj_GlovesParent), store, string.Empty + (i + 1)).AddComponent<Image> ();
 		}
-		store.btn_UpgradesBuy = Obj ("BuyUpgrade", upgrades);
+		store.btn_UpgradesBuy = Click (Obj ("BuyUpgrade", upgrades), store, "BuyUpgrades");
 		Txt ("BuyUpgradeCost", store.btn_UpgradesBuy);
-		store.btn_UpgradesEquip = Button ("EquipUpgrade", upgrades, "Equip");
+		store.btn_UpgradesEquip = Button ("EquipUpgrade", upgrades, "Equip", store, "EquipUpgrades");
 
 		store.obj_StoreParent = ShopPage (root);
 		root.SetActive (false);
@@ -226,18 +244,21 @@ public static class Scenes
 		shop.StoreParent = Obj ("ShopPanels", page);
 		shop.obj_Consumables = Obj ("CoinPacks", shop.StoreParent);
 		shop.obj_NonConsumables = Obj ("Unlocks", shop.StoreParent);
-		shop.obj_Next = Button ("NextButton", page, "Next");
-		shop.obj_Prev = Button ("PrevButton", page, "Prev");
-		shop.txt_Pack1Cost = Txt ("Pack1Price", shop.obj_Consumables);
-		shop.txt_Pack2Cost = Txt ("Pack2Price", shop.obj_Consumables);
-		shop.txt_Pack3Cost = Txt ("Pack3Price", shop.obj_Consumables);
-		shop.txt_Pack4Cost = Txt ("Pack4Price", shop.obj_Consumables);
-		shop.txt_Pack5Cost = Txt ("Pack5Price", shop.obj_Consumables);
-		shop.btn_UnlockLevels = Obj ("UnlockLevels", shop.obj_NonConsumables);
+		shop.obj_Next = Button ("NextButton", page, "Next", shop, "next");
+		shop.obj_Prev = Button ("PrevButton", page, "Prev", shop, "prev");
+		Text[] packs = new Text[5];
+		for (int i = 0; i < 5; i++)
+			packs [i] = Click (Txt ("Pack" + (i + 1) + "Price", shop.obj_Consumables).gameObject, shop, "Buy" + (i + 1)).GetComponent<Text> ();
+		shop.txt_Pack1Cost = packs [0];
+		shop.txt_Pack2Cost = packs [1];
+		shop.txt_Pack3Cost = packs [2];
+		shop.txt_Pack4Cost = packs [3];
+		shop.txt_Pack5Cost = packs [4];
+		shop.btn_UnlockLevels = Click (Obj ("UnlockLevels", shop.obj_NonConsumables), shop, "levels");
 		shop.txt_Levels = Txt ("UnlockLevelsPrice", shop.btn_UnlockLevels);
-		shop.btn_UnlockGuns = Obj ("UnlockGuns", shop.obj_NonConsumables);
+		shop.btn_UnlockGuns = Click (Obj ("UnlockGuns", shop.obj_NonConsumables), shop, "guns");
 		shop.txt_Guns = Txt ("UnlockGunsPrice", shop.btn_UnlockGuns);
-		shop.btn_UnlockAll = Obj ("UnlockAll", shop.obj_NonConsumables);
+		shop.btn_UnlockAll = Click (Obj ("UnlockAll", shop.obj_NonConsumables), shop, "all");
 		shop.txt_LevelsGuns = Txt ("UnlockAllPrice", shop.btn_UnlockAll);
 		return page;
 	}
@@ -255,13 +276,14 @@ public static class Scenes
 		LevelSelectionHandler map = Add<LevelSelectionHandler> ("LevelMap", canvas);
 		GameObject root = map.gameObject;
 		map.txt_CoinLevelSelect = Txt ("Coins", root);
-		map.btn_UnlockAllLevelsButton = Button ("UnlockAllLevels", root, "Unlock All Levels");
-		map.arr_ScalingObjects = new GameObject[] { Button ("BackButton", root, "Back"), Button ("StoreButton", root, "Store"), Button ("SniperButton", root, "Sniper 1500") };
+		map.btn_UnlockAllLevelsButton = Button ("UnlockAllLevels", root, "Unlock All Levels", map, "UnlockLevels");
+		map.arr_ScalingObjects = Buttons (root, map, "Back", "Store", "1500");
+		Buttons (root, map, "CoinAds", "MoreGames");
 		GameObject content = Obj ("MapContent", root);
 		map._content = (RectTransform)content.transform;
 		map.arr_LevelsObjects = new GameObject[15];
 		for (int i = 0; i < 15; i++) {
-			GameObject level = map.arr_LevelsObjects [i] = Button ("Level" + (i + 1), content, "Level " + (i + 1));
+			GameObject level = map.arr_LevelsObjects [i] = Button ("Level" + (i + 1), content, "Level " + (i + 1), map, string.Empty + (i + 1));
 			level.AddComponent<LevelBaseHighLightScript> ();
 			((RectTransform)level.transform).anchoredPosition = new Vector2 (-450 + 64 * i, i % 2 == 0 ? -100 : 100);
 			Add<LevelSkullHighLightScript> ("Skull", level);
@@ -279,18 +301,21 @@ public static class Scenes
 		GameObject root = guns.gameObject;
 		guns.txt_StoreGunCoin = Txt ("Coins", root);
 		guns.txt_GunName = Txt ("GunName", root);
-		guns.arr_ScalingObjects = new GameObject[] { Button ("PlayButton", root, "Play"), Button ("BackButton", root, "Back"), Button ("StoreButton", root, "Store") };
+		guns.arr_ScalingObjects = Buttons (root, guns, "Play", "Back", "Store");
+		Buttons (root, guns, "CoinAds", "MoreGames");
 		guns.obj_ArrowIndication = Obj ("StoreArrow", root, false);
 		guns.obj_ArrowIndication.AddComponent<StoreIndicatorEffect> ();
 
 		guns.obj_Locked = Obj ("Locked", root);
-		guns.btn_FB = Button ("FBButton", guns.obj_Locked, "Connect");
-		guns.Btn_Buy = Obj ("BuyButton", guns.obj_Locked);
+		guns.btn_FB = Button ("FBButton", guns.obj_Locked, "Connect", guns, "FBConnect");
+		guns.Btn_Buy = Click (Obj ("BuyButton", guns.obj_Locked), guns, "Buy");
+		Buttons (guns.obj_Locked, guns, "WatchVideo");
 		guns.txt_BuyCost = Txt ("GunPrice", guns.Btn_Buy);
 		guns.txt_VideoAdsCount = Txt ("VideosToUnlock", guns.obj_Locked);
 
 		guns.obj_Unlocked = Obj ("Unlocked", root);
-		guns.btn_UpgradeGun = Obj ("UpgradeButton", guns.obj_Unlocked);
+		guns.btn_UpgradeGun = Click (Obj ("UpgradeButton", guns.obj_Unlocked), guns, "Upgrade");
+		Buttons (guns.obj_Unlocked, guns, "AmmoBuy");
 		guns.txt_UpgradeCost = Txt ("UpgradePrice", guns.btn_UpgradeGun);
 		guns.txt_MaxiReloadCount = Txt ("ReloadAmmo", guns.obj_Unlocked);
 		guns.txt_AvaliableBullet = Txt ("AvailableAmmo", guns.obj_Unlocked);
@@ -308,11 +333,11 @@ public static class Scenes
 		guns.Gun4UpgradeValue = Upgrades (30, 45, 250, 35, 55, 270, 40, 65, 290, 45, 75, 310);
 		guns.Gun5UpgradeValue = Upgrades (40, 50, 300, 45, 60, 320, 50, 70, 340, 60, 80, 360);
 
-		guns.btn_Next = Button ("NextButton", root, "Next");
-		guns.btn_Prev = Button ("PrevButton", root, "Prev");
+		guns.btn_Next = Buttons (root, guns, "Next") [0];
+		guns.btn_Prev = Buttons (root, guns, "Prev") [0];
 		guns.obj_GunsParent = Obj ("Guns", root);
 		guns.obj_Guns = Objs (guns.obj_GunsParent, "Pistol", "ShotGun", "MP5", "AK47", "M4");
-		guns.btn_UnlockAllGuns = Button ("UnlockAllGuns", root, "Unlock All Guns");
+		guns.btn_UnlockAllGuns = Button ("UnlockAllGuns", root, "Unlock All Guns", guns, "UnlockGuns");
 		guns._fadeImg = Img ("Fade", canvas);
 		StorePageHandler store = Store (canvas);
 		guns.obj_Store = store.gameObject;
@@ -338,6 +363,7 @@ public static class Scenes
 		TutorialHandler tutorial = Add<TutorialHandler> ("Tutorial", canvas);
 		GameObject root = tutorial.gameObject;
 		tutorial.tutorailTxt = Txt ("TutorialText", root);
+		Click (tutorial.tutorailTxt.gameObject, tutorial, string.Empty);
 		tutorial.btn_Shoot = ui.btn_Shoot;
 		tutorial.btn_Aim = ui.btn_Aim;
 		tutorial.btn_Reload = ui.btn_Reload;
@@ -346,7 +372,7 @@ public static class Scenes
 		tutorial.btn_HealthPack = ui.btn_HealthPack;
 		tutorial.btn_Freeze = ui.btn_SlMoPack;
 		tutorial.btn_ZombieIndication = ui.img_TargetZombieBar.gameObject;
-		tutorial.btn_Pause = Obj ("PauseButton", ui.gameObject);
+		tutorial.btn_Pause = GameObject.Find ("PauseButton");
 		tutorial.arr_Shoot = Obj ("ShootArrow", root, false);
 		tutorial.arr_Aim = Obj ("AimArrow", root, false);
 		tutorial.arr_Reload = Obj ("ReloadArrow", root, false);
@@ -377,10 +403,12 @@ public static class Scenes
 		ui._handMat = new Material { name = "Hands" };
 		ui._HandTexture = Assets<Texture> ("Gloves", 4);
 
-		ui.btn_HealthPack = Pack (hud, "HealthPack", out ui.txt_HealthPackCount);
-		ui.btn_SlMoPack = Pack (hud, "FreezePack", out ui.txt_SlMoPackCount);
-		ui.btn_DistractionPack = Pack (hud, "DistractionPack", out ui.txt_DistractionPackCount);
-		ui.btn_grenadePack = Pack (hud, "GrenadePack", out ui.txt_grenadePackCount);
+		ui.btn_HealthPack = Pack (ui, "HealthPack", "HealthIncrease", out ui.txt_HealthPackCount);
+		ui.btn_SlMoPack = Pack (ui, "FreezePack", "Freeze", out ui.txt_SlMoPackCount);
+		ui.btn_DistractionPack = Pack (ui, "DistractionPack", "Distraction", out ui.txt_DistractionPackCount);
+		ui.btn_grenadePack = Pack (ui, "GrenadePack", "Grenade", out ui.txt_grenadePackCount);
+		Button ("PauseButton", hud, "Pause", ui, "Pause");
+		Buttons (hud, ui, "AmmoBuy");
 		ui.btn_DirectionSwipe = Obj ("DirectionSwipe", hud);
 		ui.btn_Shoot = Obj ("Shoot", hud);
 		ui.btn_Aim = Obj ("Aim", hud);
@@ -411,28 +439,31 @@ public static class Scenes
 		ui.obj_BuyBulletsParent = Popup (hud, "BuyBullets");
 
 		ui.obj_Instruction = Txt ("Instruction", hud, "Save the people: kill the zombies before they reach them.").gameObject;
+		Buttons (ui.obj_Instruction, ui, "Close");
 		ui.obj_Instruction.SetActive (false);
 		ui.obj_WatchAds = Obj ("WatchAds", hud, false);
 		Txt ("ResumePrompt", ui.obj_WatchAds, "Watch a video to resume?");
+		Buttons (ui.obj_WatchAds, ui, "WatchVideo", "No");
 		ui._UnlimitedBuyCost = Txt ("UnlimitedBuyCost", ui.obj_WatchAds, "$0.99");
-		ui._UnlimtedFreeResume = Txt ("UnlimitedResume", ui.obj_WatchAds, "Buy Unlimited Resumes");
+		ui._UnlimtedFreeResume = Button ("UnlimitedResume", ui.obj_WatchAds, "Buy Unlimited Resumes", ui, "Yes").GetComponent<Text> ();
 
 		ui.obj_Pause = Obj ("Pause", hud);
-		GameObject[] pauseButtons = { Button ("ResumeButton", ui.obj_Pause, "Resume"), Button ("RetryButton", ui.obj_Pause, "Retry"), Button ("HomeButton", ui.obj_Pause, "Home") };
-		ui.obj_Pause.AddComponent<PopUpAnimations> ().arr_ScalingObjects = pauseButtons;
+		ui.obj_Pause.AddComponent<PopUpAnimations> ().arr_ScalingObjects = Buttons (ui.obj_Pause, ui, "Resume", "Retry", "Home");
 		ui.txt_CoinsPause = Txt ("Coins", ui.obj_Pause);
 		Toggles (ui, ui.obj_Pause);
+		Buttons (ui.obj_Pause, ui, "MoreGames");
 		ui.obj_Pause.SetActive (false);
 
-		ui.obj_LevelFailed = Result (hud, "LevelFailed", out ui.txt_CoinsLevelFailed, "Level Failed", "CoinAds", "Home", "Retry");
-		ui.obj_LevelCompleted = Result (hud, "LevelCompleted", out ui.txt_Coins_LevelWin, "Level Complete", "RewardVideo", "Home", "Next");
+		ui.obj_LevelFailed = Result (ui, "LevelFailed", out ui.txt_CoinsLevelFailed, "Level Failed", "MoreGames", "CoinAds", "Home", "Retry");
+		// RewardVideo third from last: the pop-up hides that one once the video is watched.
+		ui.obj_LevelCompleted = Result (ui, "LevelCompleted", out ui.txt_Coins_LevelWin, "Level Complete", "Share", "Like", "MoreGames", "CoinAds", "Retry", "RewardVideo", "Home", "Next");
 		ui._fadeImg = Img ("Fade", hud);
 		return ui;
 	}
 
-	static GameObject Pack (GameObject hud, string name, out Text count)
+	static GameObject Pack (UIManager ui, string name, string arg, out Text count)
 	{
-		GameObject button = Obj (name, hud);
+		GameObject button = Click (Obj (name, ui.gameObject), ui, arg);
 		button.AddComponent<Image> ();
 		button.AddComponent<Button> ();
 		count = Txt (name + "Count", button);
@@ -463,9 +494,9 @@ public static class Scenes
 		return popup;
 	}
 
-	static GameObject Result (GameObject hud, string name, out Text coins, string title, params string[] buttons)
+	static GameObject Result (UIManager ui, string name, out Text coins, string title, params string[] buttons)
 	{
-		GameObject popup = Obj (name, hud);
+		GameObject popup = Obj (name, ui.gameObject);
 		LevelFailedAnimation results = popup.AddComponent<LevelFailedAnimation> ();
 		results.obj_ZombieKilled = Obj ("ZombieKilledRow", popup);
 		results.txt_ZombieKilled = Txt ("ZombieKilled", results.obj_ZombieKilled);
@@ -475,11 +506,10 @@ public static class Scenes
 		results.txt_RewardsEarned = Txt ("Rewards", results.obj_RewardsEarned);
 		coins = results.txt_totalAvaliableCoins = Txt ("Coins", popup);
 		results.arr_ScalingObjects = new GameObject[buttons.Length + 1];
-		results.arr_ScalingObjects [0] = Button (name + "Title", popup, title);
-		for (int i = 0; i < buttons.Length; i++) {
-			GameObject button = results.arr_ScalingObjects [i + 1] = Button (buttons [i] + "Button", popup, buttons [i]);
-			button.AddComponent<ButtonHighLightScript> ().enabled = false;
-		}
+		results.arr_ScalingObjects [0] = Txt (name + "Title", popup, title).gameObject;
+		Buttons (popup, ui, buttons).CopyTo (results.arr_ScalingObjects, 1);
+		for (int i = 1; i < results.arr_ScalingObjects.Length; i++)
+			results.arr_ScalingObjects [i].AddComponent<ButtonHighLightScript> ().enabled = false;
 		popup.SetActive (false);
 		return popup;
 	}

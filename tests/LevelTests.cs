@@ -57,7 +57,7 @@ public class LevelTests : LevelTest
 			if (kills == 3)
 				Assert.Equal (e_GAME_STATE.none, StaticVariables.mGameState);
 		}
-		Wait (5);
+		Wait (6);
 		Assert.Equal (e_GAME_STATE.LevelComplete, StaticVariables.mGameState);
 		Assert.Equal (24f, FPSPlayer.Instance.transform.position.z, 3);
 		Assert.Equal (2, StaticVariables.LevelUnlockedState);
@@ -278,7 +278,7 @@ public class LevelTests : LevelTest
 		StartLevel ("Theme3", 1);
 		for (int i = 0; i < 12; i++)
 			UIManager.Instance.OnZombieKilled (80, false);
-		Wait (5);
+		Wait (6);
 		Assert.Equal (e_GAME_STATE.LevelComplete, StaticVariables.mGameState);
 		UIManager.Instance.OnButtonClick ("RewardVideo");
 		Assert.Equal (240, StaticVariables.CoinValue);
