@@ -91,16 +91,29 @@ public static class Program
 		return (zombie.transform.position - FPSPlayer.Instance.transform.position).magnitude;
 	}
 
+	static string Number (float value)
+	{
+		return value.ToString ("0.##", CultureInfo.InvariantCulture);
+	}
+
 	static void Show ()
 	{
 		Console.WriteLine ("scene " + SceneManager.GetActiveScene ().name + " | menu " + StaticVariables.mMenuState + " | game " + StaticVariables.mGameState);
+		AudioSource music = BGSoundManager.Instance._Source;
+		Console.WriteLine ("  music " + (music.isPlaying ? music.clip.name : "none") + ", volume " + Number (music.volume) + " | effects volume " + Number (EffectsSoundManager.Instance._Source.volume));
 		foreach (Component c in EngineHost.ActiveComponents ()) {
 			if (c is Text)
 				Console.WriteLine ("  text " + c.name + ": " + ((Text)c).text);
 			else if (c is Image && ((Image)c).fillAmount < 1)
 				Console.WriteLine ("  image " + c.name + ": " + ((Image)c).fillAmount.ToString ("0.00", CultureInfo.InvariantCulture));
 			else if (c is ZombieController && FPSPlayer.Instance)
-				Console.WriteLine ("  zombie " + ((ZombieController)c).mZombieState + ", health " + ((ZombieController)c)._zombieCharacteristics._fHealthVal + ", " + Distance ((ZombieController)c).ToString ("0.0", CultureInfo.InvariantCulture) + " m");
+				Console.WriteLine ("  zombie " + ((ZombieController)c).mZombieState + ", health " + ((ZombieController)c)._zombieCharacteristics._fHealthVal + ", " + Number (Distance ((ZombieController)c)) + " m");
+			else if (c is ZombieControllerMenu)
+				Console.WriteLine ("  menu zombie " + c.name + " " + ((ZombieControllerMenu)c).mZombieState + " at " + c.transform.position);
+			else if (c is Blip)
+				Console.WriteLine ("  blip at " + c.transform.localPosition + " on the map");
+			else if (c is HumanAnimationController)
+				Console.WriteLine ("  person health " + Number (((HumanAnimationController)c).f_HealthVal));
 		}
 	}
 }

@@ -17,8 +17,8 @@ public static class Scenes
 		EngineHost.RegisterScene ("GunSelection", GunSelectionScene);
 		EngineHost.RegisterScene ("Tutorial", TutorialScene);
 		EngineHost.RegisterScene ("Theme1", () => GamePlayScene (9, 3, 9, 11, 15));
-		EngineHost.RegisterScene ("Theme2", () => GamePlayScene (7, 2, 5, 7, 8, 14));
-		EngineHost.RegisterScene ("Theme3", () => GamePlayScene (6, 1, 4, 6, 10, 12, 13));
+		EngineHost.RegisterScene ("Theme2", () => GamePlayScene (14, 2, 5, 7, 8, 14));
+		EngineHost.RegisterScene ("Theme3", () => GamePlayScene (12, 1, 4, 6, 10, 12, 13));
 		EngineHost.RegisterScene ("Scene 3", () => GamePlayScene (0, 1500));
 	}
 
@@ -120,6 +120,9 @@ public static class Scenes
 		BGSoundManager music = Add<BGSoundManager> ("BGSoundManager");
 		music._Source = music.gameObject.AddComponent<AudioSource> ();
 		music.arr_BGClips = Assets<AudioClip> ("BGTrack", 4);
+		// The menu's track, playing on awake as the scene's source does.
+		music._Source.clip = music.arr_BGClips [0];
+		music._Source.loop = true;
 		EffectsSoundManager effects = Add<EffectsSoundManager> ("EffectsSoundManager");
 		effects._Source = effects.gameObject.AddComponent<AudioSource> ();
 		AudioClip[] clips = Assets<AudioClip> ("Effect", 5);

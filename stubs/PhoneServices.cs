@@ -1,6 +1,8 @@
 // Stand-in for the phone's services: ads, in-app billing, Play Games sign-in, Facebook and the store
-// page. They are not rebuilt. Only ExternalInterfaceHandler calls this: each request is recorded and
-// answered as for an unpaid, signed-out player who watched no video, that is no.
+// page. They are not rebuilt. Only ExternalInterfaceHandler calls this: each request is recorded,
+// printed with its answer, and answered as for an unpaid, signed-out player who watched no video,
+// that is no.
+using System;
 using System.Collections.Generic;
 
 public static class PhoneServices
@@ -13,6 +15,7 @@ public static class PhoneServices
 	public static bool Request (string service, string item)
 	{
 		Requests.Add (service + " " + item);
+		Console.WriteLine ("services: " + service + " " + item + " -> " + (answer ? "yes" : "no"));
 		return answer;
 	}
 

@@ -110,7 +110,7 @@ public class LevelTests : LevelTest
 	[Fact]
 	public void ASavePeopleLevelFailsWhenThePersonDies ()
 	{
-		StartLevel ("Theme3", 6);
+		StartLevel ("Theme3", 12);
 		Assert.False (UIManager.Instance.btn_Health.activeSelf);
 		HumanAnimationController person = Find<HumanAnimationController> ();
 		Assert.True (WaitUntil (() => person.f_HealthVal < 100));

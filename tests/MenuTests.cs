@@ -4,8 +4,10 @@ using Xunit;
 public class MenuTests : GameTest
 {
 	[Fact]
-	public void TitleIgnoresATapUntilItHasMostlyFadedIn ()
+	public void TitlePlaysTheMenuTrackAndIgnoresATapUntilItHasMostlyFadedIn ()
 	{
+		Assert.True (BGSoundManager.Instance._Source.isPlaying);
+		Assert.Equal ("BGTrack1", BGSoundManager.Instance._Source.clip.name);
 		Wait (2);
 		Find<TitlePage> ().OnButtonClick ();
 		Wait (0.1f);

@@ -81,8 +81,15 @@ namespace UnityEngine
 		public AudioClip clip;
 		public float volume = 1;
 		public bool loop;
+		public bool playOnAwake = true;
 
 		public bool isPlaying { get; private set; }
+
+		void Awake ()
+		{
+			if (playOnAwake)
+				Play ();
+		}
 
 		public void Play ()
 		{
