@@ -19,7 +19,7 @@ public static class Scenes
 		EngineHost.RegisterScene ("Theme1", () => GamePlayScene (9, 3, 9, 11, 15));
 		EngineHost.RegisterScene ("Theme2", () => GamePlayScene (14, 2, 5, 7, 8, 14));
 		EngineHost.RegisterScene ("Theme3", () => GamePlayScene (12, 1, 4, 6, 10, 12, 13));
-		EngineHost.RegisterScene ("Scene 3", () => GamePlayScene (0, 1500));
+		EngineHost.RegisterScene ("Scene 3", SniperScene);
 	}
 
 	#region Helpers
@@ -526,9 +526,9 @@ public static class Scenes
 
 	/// <summary>
 	/// A gameplay scene: the HUD, the player in "CharacterPoint", the zombies, and its levels, of
-	/// which savePeopleLevel has people to save.
+	/// which savePeopleLevel has people to save. Returns the player.
 	/// </summary>
-	static void GamePlayScene (int savePeopleLevel, params int[] levels)
+	static FPSPlayer GamePlayScene (int savePeopleLevel, params int[] levels)
 	{
 		GameObject canvas = Obj ("HUDCanvas");
 		UIManager ui = Hud (canvas);
@@ -560,6 +560,15 @@ public static class Scenes
 		data.arr_Levels = new LevelPoints[levels.Length];
 		for (int i = 0; i < levels.Length; i++)
 			data.arr_Levels [i] = Level (data.gameObject, levels [i], levels [i] == savePeopleLevel);
+		return player;
+	}
+
+	/// <summary>The sniper level 1500: the player holds the rifle, with its own rounds and damage.</summary>
+	static void SniperScene ()
+	{
+		WeaponBehavior rifle = GamePlayScene (0, 1500).WeaponBehaviorComponent;
+		rifle.ammo = 20;
+		rifle.damage = 100;
 	}
 
 	static GameObject Zombie (GameObject prefabs, string name)

@@ -686,6 +686,7 @@ public class UIManager : MonoBehaviour
         StaticVariables.GrenadeCount = iVal;
 
         UpdateCountOfPacks();
+        FPSPlayer.Instance.ThrowGrenade();
     }
 
     /// <summary>

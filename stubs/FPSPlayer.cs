@@ -1,5 +1,6 @@
 // Stand-in for the first-person player asset the game was built on (body, camera, weapon), which is
-// not rebuilt: only the health and the shot that the game's scripts use, reporting to UIManager.
+// not rebuilt: only the health, the shot and the grenade that the game's scripts use, reporting to
+// UIManager.
 using UnityEngine;
 
 public class FPSPlayer : MonoBehaviour
@@ -9,6 +10,8 @@ public class FPSPlayer : MonoBehaviour
 	public float hitPoints = 200f;
 	public float maximumHitPoints = 200f;
 	public WeaponBehavior WeaponBehaviorComponent;
+	/// <summary>How far from where it lands the grenade's blast reaches.</summary>
+	public float grenadeBlastRadius = 3f;
 
 	void Awake ()
 	{
@@ -32,19 +35,46 @@ public class FPSPlayer : MonoBehaviour
 		hitPoints = aboveMaximum ? hitPoints + amount : Mathf.Clamp (hitPoints + amount, 0, maximumHitPoints);
 		UIManager.Instance.HealthProgressBar (hitPoints, maximumHitPoints);
 	}
+
+	/// <summary>
+	/// The grenade lands at the living zombie nearest the player; its blast kills every living
+	/// zombie within grenadeBlastRadius of that point.
+	/// </summary>
+	public void ThrowGrenade ()
+	{
+		ZombieController[] living = System.Array.FindAll (FindObjectsOfType<ZombieController> (), z => z._zombieCharacteristics._fHealthVal > 0);
+		if (living.Length == 0)
+			return;
+		Vector3 landing = living [0].transform.position;
+		foreach (ZombieController zombie in living)
+			if ((zombie.transform.position - transform.position).magnitude < (landing - transform.position).magnitude)
+				landing = zombie.transform.position;
+		foreach (ZombieController zombie in living)
+			if ((zombie.transform.position - landing).magnitude <= grenadeBlastRadius)
+				zombie.HitEffectOnBlast ();
+	}
 }
 
 public class WeaponBehavior : MonoBehaviour
 {
 	public int ammo;
+	/// <summary>What one round takes off a zombie's health.</summary>
+	public int damage;
 
+	/// <summary>
+	/// A gun chosen on the gun screen (1 to 5) brings its rounds and damage from there; the sniper
+	/// rifle keeps what its scene set.
+	/// </summary>
 	void Start ()
 	{
-		ammo = StaticVariables.i_SelectedGun_avaAmmo;
+		if (StaticVariables.i_SelectedGun >= 1 && StaticVariables.i_SelectedGun <= 5) {
+			ammo = StaticVariables.i_SelectedGun_avaAmmo;
+			damage = StaticVariables.i_SelectedGun_Damage;
+		}
 	}
 
 	/// <summary>
-	/// What the Shoot button does: one round at target; a zombie or a part of one takes the gun's
+	/// What the Shoot button does: one round at target; a zombie or a part of one takes its
 	/// damage. With no ammo it buys more (auto-buy) or says there is none.
 	/// </summary>
 	public void Fire (GameObject target)
@@ -61,7 +91,7 @@ public class WeaponBehavior : MonoBehaviour
 		for (Transform t = target ? target.transform : null; t != null; t = t.parent) {
 			ZombieController zombie = t.GetComponent<ZombieController> ();
 			if (zombie) {
-				zombie.StartCoroutine (zombie.HitEffect (StaticVariables.i_SelectedGun_Damage, target));
+				zombie.StartCoroutine (zombie.HitEffect (damage, target));
 				return;
 			}
 		}

@@ -21,15 +21,6 @@ public class FaultTests : LevelTest
 	}
 
 	[Fact]
-	public void GrenadeButtonUsesAGrenade ()
-	{
-		StartLevel ("Theme3", 1);
-		UIManager.Instance.OnButtonClick ("Grenade");
-		Assert.Equal (2, StaticVariables.GrenadeCount);
-		Assert.Equal ("2", Shown ("GrenadePackCount"));
-	}
-
-	[Fact]
 	public void ShopHidesLevelUnlocksOnceEveryLevelIsOpen ()
 	{
 		StaticVariables.LevelUnlockedState = StaticVariables.m_iTotalLevels;

@@ -33,6 +33,26 @@ public class LevelTests : LevelTest
 	}
 
 	[Fact]
+	public void AGrenadeKillsTheZombiesNearWhereItLandsAndTheyCountAndPay ()
+	{
+		StartLevel ("Theme3", 1);
+		ZombieController[] zombies = new ZombieController[3];
+		float[] z = { 5, 6.5f, 15 };
+		for (int i = 0; i < 3; i++) {
+			zombies [i] = Object.Instantiate (ZombieManager.Instance._ZombiesPrefab [0], new Vector3 (0, 0, z [i]), Quaternion.identity).GetComponent<ZombieController> ();
+			zombies [i]._zombieCharacteristics._fHealthVal = 80;
+		}
+		Wait (0.1f);
+		UIManager.Instance.OnButtonClick ("Grenade");
+		Assert.Equal ("2", Shown ("GrenadePackCount"));
+		Assert.Equal (ZombieState.Dead, zombies [0].mZombieState);
+		Assert.Equal (ZombieState.Dead, zombies [1].mZombieState);
+		Assert.Equal (80f, zombies [2]._zombieCharacteristics._fHealthVal);
+		Assert.Equal (2, UIManager.Instance.iTotalZombieKilled);
+		Assert.Equal (40, StaticVariables.CoinValue);
+	}
+
+	[Fact]
 	public void RewardsAbove200AreCappedAndFractionsDropped ()
 	{
 		StartLevel ("Theme3", 1);

@@ -39,13 +39,19 @@ public class MapAndGunTests : GameTest
 	}
 
 	[Fact]
-	public void SniperLevelSkipsTheGunScreen ()
+	public void SniperLevelSkipsTheGunScreenAndFiresTheRifle ()
 	{
 		LevelMap ().OnButtonClick ("1500");
 		Wait (1.5f);
 		Assert.Equal ("Scene 3", Scene ());
 		Assert.Equal (6, StaticVariables.i_SelectedGun);
 		Assert.Equal (e_GAME_STATE.GamePlay, StaticVariables.mGameState);
+
+		ZombieController zombie = Object.Instantiate (ZombieManager.Instance._ZombiesPrefab [0]).GetComponent<ZombieController> ();
+		zombie._zombieCharacteristics._fHealthVal = 150;
+		FPSPlayer.Instance.WeaponBehaviorComponent.Fire (zombie.gameObject);
+		Assert.Equal (50f, zombie._zombieCharacteristics._fHealthVal);
+		Assert.Equal (19, FPSPlayer.Instance.WeaponBehaviorComponent.ammo);
 	}
 
 	[Fact]

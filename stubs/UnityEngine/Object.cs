@@ -1,5 +1,5 @@
 // Stand-in for Unity's UnityEngine.Object: names, the destroyed check, Instantiate, Destroy,
-// DontDestroyOnLoad and FindObjectOfType. Unity is not on these machines; see EngineHost.cs.
+// DontDestroyOnLoad, FindObjectOfType and FindObjectsOfType. Unity is not on these machines; see EngineHost.cs.
 using System;
 using System.Collections;
 using System.Collections.Generic;
@@ -86,6 +86,15 @@ namespace UnityEngine
 				if (c is T)
 					return (T)(Object)c;
 			return null;
+		}
+
+		public static T[] FindObjectsOfType<T> () where T : Object
+		{
+			List<T> found = new List<T> ();
+			foreach (Component c in EngineHost.ActiveComponents ())
+				if (c is T)
+					found.Add ((T)(Object)c);
+			return found.ToArray ();
 		}
 
 		/// <summary>
