@@ -17,7 +17,7 @@ public class LevelPoints
 
 /// <summary>
 /// The levels of a gameplay scene. Sets the kill targets, places and moves the player, applies the
-/// armour worn to the player's health and revives the player after a resume video.
+/// armour worn to the player's health and starts the point over after a resume video.
 /// </summary>
 public class LevelData : MonoBehaviour
 {
@@ -48,7 +48,7 @@ public class LevelData : MonoBehaviour
 		FPSPlayer.Instance.transform.position = mLevel.arr_PlayerPoints [0].position;
 		ActivatePoint (0);
 
-		// Each armour tier adds 50% to the base 200: tier 4 doubles it.
+		// Each armour tier adds 50% to the base 200: tier 4 makes it three times the base.
 		FPSPlayer.Instance.maximumHitPoints = 200f * (1f + 0.5f * StaticVariables.ArmorSelected);
 		FPSPlayer.Instance.HealPlayer (FPSPlayer.Instance.maximumHitPoints, false);
 		UIManager.Instance.SetButtonsBasedOnSavePeople (mLevel.isSavePeople);
@@ -97,11 +97,20 @@ public class LevelData : MonoBehaviour
 	}
 
 	/// <summary>
-	/// Heals the player to full and restarts the current point's generators, then play resumes
+	/// The current point starts over: its living zombies go and its kills come off the counts, its
+	/// generators start again with their full count, and the player is healed to full. Play resumes
 	/// after a short wait.
 	/// </summary>
 	public IEnumerator OnRetryAfterVideo ()
 	{
+		Transform point = mLevel.arr_ZombiePoints [i_CurrentPoint].transform;
+		for (int i = 0; i < point.childCount; i++) {
+			ZombieController zombie = point.GetChild (i).GetComponent<ZombieController> ();
+			if (zombie && zombie._zombieCharacteristics._fHealthVal > 0)
+				Destroy (zombie.gameObject);
+		}
+		UIManager.Instance.iTotalZombieKilled -= UIManager.Instance.iZombieKilledInPosition;
+		UIManager.Instance.iZombieKilledInPosition = 0;
 		FPSPlayer.Instance.HealPlayer (FPSPlayer.Instance.maximumHitPoints, false);
 		foreach (ZombieGenerationPointController generator in getGenerators (i_CurrentPoint))
 			generator.ResetData ();

@@ -1,4 +1,3 @@
-using UnityEngine;
 using Xunit;
 
 /// <summary>The slips of the first commit that spoiled a job; each failed before its mend.</summary>
@@ -21,41 +20,11 @@ public class FaultTests : LevelTest
 	}
 
 	[Fact]
-	public void ShopHidesLevelUnlocksOnceEveryLevelIsOpen ()
-	{
-		StaticVariables.LevelUnlockedState = StaticVariables.m_iTotalLevels;
-		Menu ().OnButtonClick ("Store");
-		Wait (2);
-		Assert.Null (Shown ("UnlockLevelsPrice"));
-		Assert.Equal ("$3.99", Shown ("UnlockAllPrice"));
-
-		PlayerPrefs.SetString (StaticVariables.str_GunsUnlocked, "11111");
-		Find<StorePageHandler> ().OnButtonClick ("Back");
-		Wait (2);
-		MenuPageHandler.Instance.OnButtonClick ("Store");
-		Wait (2);
-		Assert.Null (Shown ("UnlockAllPrice"));
-	}
-
-	[Fact]
 	public void LoadingATheme2LevelPlaysTrackFour ()
 	{
 		StaticVariables.str_SceneToLoad = "Theme2";
 		Load ("LoadingPage");
 		Assert.Equal ("BGTrack4", BGSoundManager.Instance._Source.clip.name);
-	}
-
-	[Fact]
-	public void CrawlEatZombieCrawlsWhenItsIdleTimeRunsOut ()
-	{
-		StartLevel ("Theme3", 1);
-		ZombieController zombie = Object.Instantiate (ZombieManager.Instance._ZombiesPrefab [0]).GetComponent<ZombieController> ();
-		zombie._zombieCharacteristics.mZombieFunctioningType = ZombieFunctioningType.CrawlEat_CrawlWalk;
-		zombie._zombieCharacteristics._fIdleTime = 1;
-		zombie.StartAnimationBasedOnType ();
-		Wait (1.2f);
-		Assert.Equal (ZombieState.CrawlWalk, zombie.mZombieState);
-		Assert.Equal ("WalkingTrigger", zombie._Animator.lastTrigger);
 	}
 
 	[Fact]

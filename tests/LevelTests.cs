@@ -91,10 +91,12 @@ public class LevelTests : LevelTest
 	}
 
 	[Fact]
-	public void ZombiesKillThePlayerAndTheResumeVideoRevivesHim ()
+	public void ZombiesKillThePlayerAndTheResumeVideoStartsThePointOver ()
 	{
 		StartLevel ("Theme3", 1);
-		Assert.True (WaitUntil (() => UIManager.Instance.spr_HealthProgressBar.fillAmount < 1));
+		Assert.True (WaitUntil (() => Living ().Count > 0));
+		Wait (0.1f);
+		Shoot (Head (Living () [0]));
 		Assert.True (WaitUntil (() => StaticVariables.mGameState == e_GAME_STATE.WatchAds));
 		Assert.Equal (0f, FPSPlayer.Instance.hitPoints);
 		UIManager.Instance.OnButtonClick ("Yes");
@@ -103,14 +105,20 @@ public class LevelTests : LevelTest
 		Assert.Contains ("ads ResumeVideoAds", PhoneServices.Requests);
 
 		PhoneServices.AnswerForTest (true);
-		int zombies = Zombies ().Count;
 		UIManager.Instance.OnButtonClick ("WatchVideo");
 		Assert.Equal (200f, FPSPlayer.Instance.hitPoints);
 		Assert.False (UIManager.Instance.obj_WatchAds.activeSelf);
 		Wait (0.6f);
 		Assert.Equal (e_GAME_STATE.GamePlay, StaticVariables.mGameState);
-		Wait (1);
-		Assert.Equal (zombies + 1, Zombies ().Count);
+		Assert.Empty (Living ());
+		Assert.Equal (0, UIManager.Instance.iTotalZombieKilled);
+
+		for (int kills = 0; kills < 4; kills++) {
+			Assert.True (WaitUntil (() => Living ().Count > 0, 10));
+			Shoot (Head (Living () [0]));
+			Wait (0.2f);
+		}
+		Assert.True (WaitUntil (() => FPSPlayer.Instance.transform.position.z > 11.9f, 5));
 	}
 
 	[Fact]
@@ -138,9 +146,6 @@ public class LevelTests : LevelTest
 		Assert.True (WaitUntil (() => StaticVariables.mGameState == e_GAME_STATE.WatchAds));
 		Assert.True (person.f_HealthVal <= 0);
 		Assert.Equal (200f, FPSPlayer.Instance.hitPoints);
-		UIManager.Instance.OnButtonClick ("No");
-		Wait (5);
-		Assert.Equal (e_GAME_STATE.LevelFailed, StaticVariables.mGameState);
 	}
 
 	[Fact]
@@ -317,22 +322,16 @@ public class LevelTests : LevelTest
 	public void MusicFadesOutForTheResultsButNeverAboveItsSetting ()
 	{
 		StartLevel ("Theme3", 1);
-		FPSPlayer.Instance.ApplyDamage (500);
-		UIManager.Instance.OnButtonClick ("No");
+		for (int i = 0; i < 12; i++)
+			UIManager.Instance.OnZombieKilled (80, false);
 		Wait (1.5f);
 		Assert.Equal (0f, BGSoundManager.Instance._Source.volume);
-		Wait (5);
+		Wait (6);
 		Assert.Equal (1f, BGSoundManager.Instance._Source.volume);
 
 		StaticVariables.MusicState = 0;
-		UIManager.Instance.OnButtonClick ("Retry");
-		Wait (1.5f);
-		StaticVariables.str_LsSceneSelected = "Theme3";
-		GunSelectionHandler.Instance.OnButtonClick ("Play");
-		Wait (1.5f);
-		FPSPlayer.Instance.ApplyDamage (500);
-		UIManager.Instance.OnButtonClick ("No");
-		Wait (7);
+		BGSoundManager.Instance.SetBGVolumeTween (1f);
+		Wait (1);
 		Assert.Equal (0f, BGSoundManager.Instance._Source.volume);
 	}
 

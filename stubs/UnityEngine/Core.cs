@@ -9,8 +9,6 @@ namespace UnityEngine
 		internal static double timeExact;
 
 		public static float deltaTime { get; internal set; }
-
-		public static float time { get { return (float)timeExact; } }
 	}
 
 	public static class Debug
@@ -36,10 +34,8 @@ namespace UnityEngine
 		}
 
 		public static int GetInt (string key, int defaultValue = 0) { return Get (key, defaultValue); }
-		public static float GetFloat (string key, float defaultValue = 0) { return Get (key, defaultValue); }
 		public static string GetString (string key, string defaultValue = "") { return Get (key, defaultValue); }
 		public static void SetInt (string key, int value) { values [key] = value; }
-		public static void SetFloat (string key, float value) { values [key] = value; }
 		public static void SetString (string key, string value) { values [key] = value; }
 		public static bool HasKey (string key) { return values.ContainsKey (key); }
 		public static void DeleteAll () { values.Clear (); }

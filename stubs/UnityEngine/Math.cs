@@ -18,11 +18,6 @@ namespace UnityEngine
 		{
 			return new Vector2 (v.x, v.y);
 		}
-
-		public static implicit operator Vector3 (Vector2 v)
-		{
-			return new Vector3 (v.x, v.y, 0);
-		}
 	}
 
 	public struct Vector3
@@ -34,10 +29,6 @@ namespace UnityEngine
 			this.x = x;
 			this.y = y;
 			this.z = z;
-		}
-
-		public Vector3 (float x, float y) : this (x, y, 0)
-		{
 		}
 
 		public static Vector3 zero { get { return new Vector3 (0, 0, 0); } }

@@ -1,6 +1,6 @@
 // Stand-in for Unity's Animator, AnimationClip and AnimationEvent, AudioSource and AudioClip,
-// Material, Texture and Sprite. Nothing is drawn, played or heard; an Animator keeps its parameters
-// and sends the events of the clip its last trigger plays, looping it.
+// Material, Texture and Sprite. Nothing is drawn, played or heard; an Animator keeps its last
+// trigger and sends the events of the clip that trigger plays, looping it.
 using System;
 using System.Collections.Generic;
 
@@ -8,23 +8,16 @@ namespace UnityEngine
 {
 	public class Animator : Behaviour
 	{
-		Dictionary<string, int> integers = new Dictionary<string, int> ();
 		Dictionary<string, AnimationClip> clips = new Dictionary<string, AnimationClip> ();
 		AnimationClip current;
 		double clipTime;
 
-		/// <summary>The trigger set last, read by tests and the host.</summary>
+		/// <summary>The trigger set last, read by tests.</summary>
 		public string lastTrigger { get; private set; }
 
+		/// <summary>Nothing reads an integer back here.</summary>
 		public void SetInteger (string name, int value)
 		{
-			integers [name] = value;
-		}
-
-		public int GetInteger (string name)
-		{
-			int value;
-			return integers.TryGetValue (name, out value) ? value : 0;
 		}
 
 		public void SetTrigger (string name)
