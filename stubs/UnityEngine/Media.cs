@@ -1,6 +1,7 @@
 // Stand-in for Unity's Animator, AnimationClip and AnimationEvent, AudioSource and AudioClip,
-// Material, Texture and Sprite. Nothing is drawn, played or heard; an Animator keeps its last
-// trigger and sends the events of the clip that trigger plays, looping it.
+// Material, Texture and Sprite. Nothing is drawn or heard; an Animator keeps its last trigger and
+// sends the events of the clip that trigger plays, looping it; an AudioSource with playOnAwake set
+// plays its clip when it wakes.
 using System;
 using System.Collections.Generic;
 

@@ -1,5 +1,6 @@
 // Stand-in for Unity's UnityEngine.Object: names, the destroyed check, Instantiate, Destroy,
-// DontDestroyOnLoad, FindObjectOfType and FindObjectsOfType. Unity is not on these machines; see EngineHost.cs.
+// DontDestroyOnLoad, FindObjectOfType and FindObjectsOfType. Unity is not on these machines; see
+// EngineHost.cs.
 using System;
 using System.Collections;
 using System.Collections.Generic;
