@@ -46,7 +46,7 @@ public static class Program
 		arg = arg ?? string.Empty;
 		foreach (Component c in EngineHost.ActiveComponents ()) {
 			ButtonClick button = c as ButtonClick;
-			if (button == null || button.arg != arg || !button.handler || !button.handler.enabled || !button.handler.gameObject.activeInHierarchy || button.handler.GetType ().Name != typeName)
+			if (button == null || button.arg != arg || !button.handler.enabled || !button.handler.gameObject.activeInHierarchy || button.handler.GetType ().Name != typeName)
 				continue;
 			Button look = button.GetComponent<Button> ();
 			if (look != null && !(look.enabled && look.interactable))
