@@ -319,6 +319,8 @@ public static class Scenes
 		guns.obj_Unlocked = Obj ("Unlocked", root);
 		guns.btn_UpgradeGun = Click (Obj ("UpgradeButton", guns.obj_Unlocked), guns, "Upgrade");
 		Buttons (guns.obj_Unlocked, guns, "AmmoBuy");
+		// Play sits beside AmmoBuy and Upgrade: only an owned gun can be played.
+		guns.arr_ScalingObjects [0].transform.parent = guns.obj_Unlocked.transform;
 		guns.txt_UpgradeCost = Txt ("UpgradePrice", guns.btn_UpgradeGun);
 		guns.txt_MaxiReloadCount = Txt ("ReloadAmmo", guns.obj_Unlocked);
 		guns.txt_AvaliableBullet = Txt ("AvailableAmmo", guns.obj_Unlocked);
@@ -526,9 +528,9 @@ public static class Scenes
 
 	/// <summary>
 	/// A gameplay scene: the HUD, the player in "CharacterPoint", the zombies, and its levels, of
-	/// which savePeopleLevel has people to save. Returns the player.
+	/// which savePeopleLevel has people to save.
 	/// </summary>
-	static FPSPlayer GamePlayScene (int savePeopleLevel, params int[] levels)
+	static void GamePlayScene (int savePeopleLevel, params int[] levels)
 	{
 		GameObject canvas = Obj ("HUDCanvas");
 		UIManager ui = Hud (canvas);
@@ -560,15 +562,15 @@ public static class Scenes
 		data.arr_Levels = new LevelPoints[levels.Length];
 		for (int i = 0; i < levels.Length; i++)
 			data.arr_Levels [i] = Level (data.gameObject, levels [i], levels [i] == savePeopleLevel);
-		return player;
 	}
 
-	/// <summary>The sniper level 1500: the player holds the rifle, with its own rounds and damage.</summary>
+	/// <summary>The sniper level 1500: the rifle the player holds becomes the selected gun, with its own rounds and damage.</summary>
 	static void SniperScene ()
 	{
-		WeaponBehavior rifle = GamePlayScene (0, 1500).WeaponBehaviorComponent;
-		rifle.ammo = 20;
-		rifle.damage = 100;
+		GamePlayScene (0, 1500);
+		StaticVariables.i_SelectedGun = 6;
+		StaticVariables.i_SelectedGun_avaAmmo = 20;
+		StaticVariables.i_SelectedGun_Damage = 100;
 	}
 
 	static GameObject Zombie (GameObject prefabs, string name)

@@ -187,6 +187,7 @@ public class LevelSelectionHandler : MonoBehaviour
                         StaticVariables.m_bIsSniperGamePlay = true;
                         StaticVariables.i_SelectedGun = 6;
                         StaticVariables.str_SceneToLoad = "Scene 3";
+                        StaticVariables.str_LsSceneSelected = "Scene 3";
                         StaticVariables.mMenuState = e_MENU_STATE.None;
                         StartCoroutine(GoToGamePlaySniper(StaticVariables.f_DelayForButtonClick));
                     }

@@ -950,9 +950,9 @@ public class UIManager : MonoBehaviour
     IEnumerator ShowLevelCompleted()
     {
 
-        // Unlocks the next level only when this is the furthest unlocked level and the last level
-        // is not yet unlocked, so replays never lower progress.
-        if ((StaticVariables.m_iCurrentLevel >= StaticVariables.LevelUnlockedState) && (StaticVariables.LevelUnlockedState < StaticVariables.m_iTotalLevels))
+        // Unlocks the next level only when this is the furthest unlocked level of the map and the
+        // last level is not yet unlocked, so replays and the sniper level never change progress.
+        if ((StaticVariables.m_iCurrentLevel >= StaticVariables.LevelUnlockedState) && (StaticVariables.m_iCurrentLevel < StaticVariables.m_iTotalLevels))
         {
             StaticVariables.LevelUnlockedState = StaticVariables.m_iCurrentLevel + 1;
         }

@@ -62,15 +62,13 @@ public class WeaponBehavior : MonoBehaviour
 	public int damage;
 
 	/// <summary>
-	/// A gun chosen on the gun screen (1 to 5) brings its rounds and damage from there; the sniper
-	/// rifle keeps what its scene set.
+	/// The selected gun brings its rounds and damage: set by the gun screen for guns 1 to 5, by its
+	/// scene for the sniper rifle.
 	/// </summary>
 	void Start ()
 	{
-		if (StaticVariables.i_SelectedGun >= 1 && StaticVariables.i_SelectedGun <= 5) {
-			ammo = StaticVariables.i_SelectedGun_avaAmmo;
-			damage = StaticVariables.i_SelectedGun_Damage;
-		}
+		ammo = StaticVariables.i_SelectedGun_avaAmmo;
+		damage = StaticVariables.i_SelectedGun_Damage;
 	}
 
 	/// <summary>

@@ -25,6 +25,8 @@ public class HostTests : LevelTest
 		Program.Tap ("GunSelectionHandler", "Next");
 		Program.Tap ("GunSelectionHandler", "Next");
 		Program.Tap ("GunSelectionHandler", "AmmoBuy");
+		Program.Tap ("GunSelectionHandler", "Play");
+		Wait (1.5f);
 		Assert.Equal ("MP5", Shown ("GunName"));
 		Assert.Equal (3600, StaticVariables.CoinValue);
 	}

@@ -39,7 +39,7 @@ public class MapAndGunTests : GameTest
 	}
 
 	[Fact]
-	public void SniperLevelSkipsTheGunScreenAndFiresTheRifle ()
+	public void SniperLevelSkipsTheGunScreenFiresTheRifleOpensNoLevelAndPlaysAgainAfterRetry ()
 	{
 		LevelMap ().OnButtonClick ("1500");
 		Wait (1.5f);
@@ -49,9 +49,27 @@ public class MapAndGunTests : GameTest
 
 		ZombieController zombie = Object.Instantiate (ZombieManager.Instance._ZombiesPrefab [0]).GetComponent<ZombieController> ();
 		zombie._zombieCharacteristics._fHealthVal = 150;
-		FPSPlayer.Instance.WeaponBehaviorComponent.Fire (zombie.gameObject);
+		WeaponBehavior rifle = FPSPlayer.Instance.WeaponBehaviorComponent;
+		rifle.Fire (zombie.gameObject);
 		Assert.Equal (50f, zombie._zombieCharacteristics._fHealthVal);
-		Assert.Equal (19, FPSPlayer.Instance.WeaponBehaviorComponent.ammo);
+		Assert.Equal (19, rifle.ammo);
+		StaticVariables.CoinValue = 100;
+		UIManager.Instance.OnButtonClick ("AmmoBuy");
+		Assert.Equal (0, StaticVariables.CoinValue);
+		Assert.Equal (20, rifle.ammo);
+
+		for (int i = 0; i < StaticVariables.m_iTotalZombiestoKill; i++)
+			UIManager.Instance.OnZombieKilled (80, false);
+		Wait (6);
+		Assert.Equal (e_GAME_STATE.LevelComplete, StaticVariables.mGameState);
+		Assert.Equal (1, StaticVariables.LevelUnlockedState);
+		UIManager.Instance.OnButtonClick ("Retry");
+		Wait (2);
+		Assert.Equal ("GunSelection", Scene ());
+		GunSelectionHandler.Instance.OnButtonClick ("Play");
+		Wait (2);
+		Assert.Equal ("Scene 3", Scene ());
+		Assert.Equal (100, FPSPlayer.Instance.WeaponBehaviorComponent.damage);
 	}
 
 	[Fact]
