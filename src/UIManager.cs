@@ -799,8 +799,8 @@ public class UIManager : MonoBehaviour
             isPurchaseFromButtonClick = false;
         }
         StaticVariables.CoinValue -= StaticVariables.i_AmmoPurchaseCost;
-        // A selected gun outside 1 to 5 still charges the coins and counts the achievement, but
-        // adds no ammo.
+        // A selected gun outside 1 to 5 (the sniper rifle) still charges the coins and counts the
+        // achievement; it keeps no stored total, so the weapon gets back the load its scene set.
         switch (StaticVariables.i_SelectedGun)
         {
             case 1:
