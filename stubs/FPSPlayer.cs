@@ -58,17 +58,14 @@ public class FPSPlayer : MonoBehaviour
 public class WeaponBehavior : MonoBehaviour
 {
 	public int ammo;
-	/// <summary>What one round takes off a zombie's health.</summary>
-	public int damage;
 
 	/// <summary>
-	/// The selected gun brings its rounds and damage: set by the gun screen for guns 1 to 5, by its
-	/// scene for the sniper rifle.
+	/// The selected gun brings its rounds; it and its damage are set by the gun screen for guns 1
+	/// to 5, by its scene for the sniper rifle.
 	/// </summary>
 	void Start ()
 	{
 		ammo = StaticVariables.i_SelectedGun_avaAmmo;
-		damage = StaticVariables.i_SelectedGun_Damage;
 	}
 
 	/// <summary>
@@ -89,7 +86,7 @@ public class WeaponBehavior : MonoBehaviour
 		for (Transform t = target ? target.transform : null; t != null; t = t.parent) {
 			ZombieController zombie = t.GetComponent<ZombieController> ();
 			if (zombie) {
-				zombie.StartCoroutine (zombie.HitEffect (damage, target));
+				zombie.StartCoroutine (zombie.HitEffect (StaticVariables.i_SelectedGun_Damage, target));
 				return;
 			}
 		}

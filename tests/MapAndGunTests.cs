@@ -69,7 +69,7 @@ public class MapAndGunTests : GameTest
 		GunSelectionHandler.Instance.OnButtonClick ("Play");
 		Wait (2);
 		Assert.Equal ("Scene 3", Scene ());
-		Assert.Equal (100, FPSPlayer.Instance.WeaponBehaviorComponent.damage);
+		Assert.Equal (100, StaticVariables.i_SelectedGun_Damage);
 	}
 
 	[Fact]
