@@ -11,12 +11,12 @@ public class EnemyMapHandler : MonoBehaviour {
 
     /// <summary>
     /// Entries are copied into this handler's own list, so later changes to the caller's list don't
-    /// shift the index pairing. Clearing first makes a repeat call replace the set rather than
-    /// append to it.
+    /// shift the index pairing. Deleting first makes a repeat call replace the set and its
+    /// indicators rather than append to it.
     /// </summary>
     public void InitilaizeMapDataForZombieTheme(List<GameObject> _ZombieArray)
     {
-        _ObjectsForMap.Clear();
+        DeleteObjBasedOnDeletedDatas();
         for (int i = 0; i < _ZombieArray.Count; i++)
         {
             _ObjectsForMap.Add(_ZombieArray[i]); 
@@ -72,8 +72,12 @@ public class EnemyMapHandler : MonoBehaviour {
 
     void createIndicator(GameObject _ObjToTrack)
     {
+        // A zombie already gone gets an empty slot, so indicator i keeps matching tracked object i.
         if (_ObjToTrack == null)
+        {
+            _UIObjectsIndicatingEnemies.Add(null);
             return;
+        }
         GameObject _EnemyIndicatorObj =  Instantiate(_EnemyIndicatorPreFab);
         // Assigning parent keeps world scale, so local scale is reset afterwards to match the map.
         _EnemyIndicatorObj.transform.parent = _parentTransform;
@@ -82,11 +86,16 @@ public class EnemyMapHandler : MonoBehaviour {
         _UIObjectsIndicatingEnemies.Add(_EnemyIndicatorObj);
     }
     /// <summary>
-    /// Only the lists are emptied. Indicator objects created earlier are left under
-    /// _parentTransform, and new ones are built from index 0 on later frames.
+    /// The indicator objects are destroyed and the lists emptied; new ones are built from index 0
+    /// on later frames.
     /// </summary>
     public void DeleteObjBasedOnDeletedDatas()
     {
+        foreach (GameObject _indicator in _UIObjectsIndicatingEnemies)
+        {
+            if (_indicator != null)
+                Destroy(_indicator);
+        }
         _ObjectsForMap.Clear();
         _UIObjectsIndicatingEnemies.Clear();
         Debug.Log(_ObjectsForMap.Count + ":: " + _UIObjectsIndicatingEnemies.Count);

@@ -14,6 +14,6 @@ public class StoreIndicatorEffect : MonoBehaviour {
 	// Use this for initialization
 	void Start () {
 		// Punch has a doubled duration, with delayTime as the pause before each loop.
-		iTween.PunchPosition (this.gameObject, iTween.Hash ("x",changeAmount,"time",totalTime * 2,"islocal",true,"delay",delayTime,"looptype",iTween.LoopType.loop));
+		iTween.PunchPosition (this.gameObject, iTween.Hash ("x",changeAmount,"time",totalTime * 2,"islocal",isLocal,"delay",delayTime,"looptype",iTween.LoopType.loop));
 	}
 }

@@ -69,6 +69,13 @@ public class StorePageHandler : MonoBehaviour
 	void OnEnable( )
 	{
 		ActivateParentBasedOnSeletion ( i_PageToOpen );
+		// The upgrades page opens as its button opens it: armour tab, tier 1.
+		if ( i_PageToOpen == 2 ) {
+			isArmorPage = true;
+			ChangeArmorGlovesPage ( );
+			SetSelectedGloveAndArmor ( );
+			OnSelectUpgrades ( 1 );
+		}
 	}
 
 	// Use this for initialization

@@ -159,8 +159,7 @@ public class TutorialHandler : MonoBehaviour
 
 					arr_Pause.SetActive ( true );
 					btn_Pause.AddComponent<ButtonHighLightScript> ( );
-					// This step points at the pause control, but the text describes player health.
-					tutorailTxt.text = "Shows health Of Player," + "Complete levels before player health becomes Zero.";
+					tutorailTxt.text = "Tap to pause the game.";
 				}
 				break;
 			case 9 : {

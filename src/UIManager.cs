@@ -484,7 +484,12 @@ public class UIManager : MonoBehaviour
         // not sent to the next point even if the point quota is also met.
         if (iTotalZombieKilled >= StaticVariables.m_iTotalZombiestoKill)
         {
-            OnLevelComplete();
+            // Only the kill that reaches the target completes the level; kills after it in the
+            // same moment pay but start no second completion.
+            if (iTotalZombieKilled == StaticVariables.m_iTotalZombiestoKill)
+            {
+                OnLevelComplete();
+            }
         }
         else
         {

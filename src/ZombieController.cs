@@ -104,6 +104,7 @@ public class ZombieController : MonoBehaviour {
     int totalIdleAnimation = 4, totalDeathAnimation = 5, totalWalkAnimation = 6, totalAttackAnimation = 5, totalRunAnimation = 4 , totalHitAnimation = 4;
     bool isCrawlIdle = false;
     int hitAnimationClipSelected = 0;
+    int hitCount = 0;
     bool isAnimatorOn = true;
 
     /// <summary>
@@ -203,7 +204,8 @@ public class ZombieController : MonoBehaviour {
     private void SetWalkAnimation(bool isIncludeCrawl)
     {
         isCrawlIdle = false;
-        int _animationID = Random.Range(0, totalWalkAnimation-1);
+        // The last value, totalWalkAnimation - 1, is the crawl walk; it is left out without isIncludeCrawl.
+        int _animationID = Random.Range(0, totalWalkAnimation);
         if (!isIncludeCrawl)
         {
             _animationID = Random.Range(0, totalWalkAnimation-1);
@@ -565,9 +567,11 @@ public class ZombieController : MonoBehaviour {
 	
 
         changeState (ZombieState.Hit);
-        // The wait is the selected clip's length minus 0.5 s.
+        int _hitID = ++hitCount;
+        // The wait is the selected clip's length minus 0.5 s. Only the latest hit restores the
+        // earlier state, so a hit that restarted the clip plays it out.
         yield return new WaitForSeconds (_hitAnimations [hitAnimationClipSelected].length - 0.5f);
-        if (_zombieCharacteristics._fHealthVal > 0)
+        if (_zombieCharacteristics._fHealthVal > 0 && _hitID == hitCount)
         {
             changeState (mPrevState);
         }

@@ -121,8 +121,8 @@ public class ZombieControllerMenu : MonoBehaviour
 		private void SetWalkAnimation (bool isIncludeCrawl)
 		{
 				isCrawlIdle = false;
-				// Gives 0 to 4; value 5 is the crawl walk set by SetCrawlWalk.
-				int _iSelectedVal = Random.Range (0, totalWalkAnimation - 1);
+				// Gives 0 to 5 with the crawl walk (5, also set by SetCrawlWalk), else 0 to 4.
+				int _iSelectedVal = Random.Range (0, totalWalkAnimation);
 				
 				if (!isIncludeCrawl) {
 						_iSelectedVal = Random.Range (0, totalWalkAnimation - 1);

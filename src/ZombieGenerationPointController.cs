@@ -47,7 +47,7 @@ public class ZombieGenerationPointController : MonoBehaviour
 		// Update is called once per frame
 		void Update ()
 		{
-				if (isCreateZombie) {
+				if (isCreateZombie && i_TotalZombiesToCreate > 0) {
 
 						_fTimer += Time.deltaTime;
 						
@@ -59,8 +59,7 @@ public class ZombieGenerationPointController : MonoBehaviour
 				    || (f_DelayBetweenZombies < _fTimer && f_InitialDelaytime == 0)) {
 								_fTimer = 0;
 								f_InitialDelaytime = 0;
-								// Counted before spawning, so a total of 0 or less still spawns
-								// one zombie.
+								// Counted before spawning; a total of 0 or less spawns none.
 								i_TotalZombiesToCreate--;
 
 								if (i_TotalZombiesToCreate <= 0) {

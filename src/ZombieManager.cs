@@ -42,6 +42,8 @@ public class ZombieManager : MonoBehaviour
 				_newZombie.transform.parent = _createPos.transform.parent;
 				_newZombie.transform.localScale = Vector3.one;
 
+				// Zombies already destroyed are dropped, so the list holds only those still in the scene.
+				_CreatedZombies.RemoveAll (_zombie => _zombie == null);
 				_CreatedZombies.Add(_newZombie);
 
 				iTween.MoveTo (_newZombie, iTween.Hash ("y", _createPos.transform.position.y, "time", 1f, "easetype", iTween.EaseType.linear));
@@ -50,8 +52,8 @@ public class ZombieManager : MonoBehaviour
 				_newZombie.GetComponent<ZombieController> ().StartAnimationBasedOnType ();
 				if(FindObjectOfType<EnemyMapHandler>()!=null)
 				{
-								// The whole list, including earlier zombies, is passed on every
-								// spawn.
+								// The whole list, including earlier zombies still in the scene, is
+								// passed on every spawn.
 								FindObjectOfType<EnemyMapHandler> ().InitilaizeMapDataForZombieTheme (_CreatedZombies);
 				}
 		}

@@ -1,3 +1,4 @@
+using System.Collections.Generic;
 using UnityEngine;
 using UnityEngine.UI;
 using Xunit;
@@ -14,11 +15,19 @@ public class LevelTests : LevelTest
 		ZombieController zombie = Zombies () [0];
 		float health = zombie._zombieCharacteristics._fHealthVal;
 
+		ZombieState before = zombie.mZombieState;
 		Shoot (zombie.gameObject);
 		Assert.Equal (health - 25, zombie._zombieCharacteristics._fHealthVal);
 		Assert.Equal (ZombieState.Hit, zombie.mZombieState);
 		Assert.Equal (99, FPSPlayer.Instance.WeaponBehaviorComponent.ammo);
 		Assert.Equal (99, StaticVariables.Gun1_ammo);
+		// A second hit restarts the clip: the zombie stays hit until that one has played.
+		Wait (0.3f);
+		Shoot (zombie.gameObject);
+		Wait (0.3f);
+		Assert.Equal (ZombieState.Hit, zombie.mZombieState);
+		Wait (0.3f);
+		Assert.Equal (before, zombie.mZombieState);
 
 		Shoot (Head (zombie));
 		Wait (0.5f);
@@ -43,13 +52,18 @@ public class LevelTests : LevelTest
 			zombies [i]._zombieCharacteristics._fHealthVal = 80;
 		}
 		Wait (0.1f);
+		// One kill short of the level's 12, so the blast's second kill comes after the target.
+		UIManager.Instance.iTotalZombieKilled = 11;
 		UIManager.Instance.OnButtonClick ("Grenade");
 		Assert.Equal ("2", Shown ("GrenadePackCount"));
 		Assert.Equal (ZombieState.Dead, zombies [0].mZombieState);
 		Assert.Equal (ZombieState.Dead, zombies [1].mZombieState);
 		Assert.Equal (80f, zombies [2]._zombieCharacteristics._fHealthVal);
-		Assert.Equal (2, UIManager.Instance.iTotalZombieKilled);
+		Assert.Equal (13, UIManager.Instance.iTotalZombieKilled);
 		Assert.Equal (40, StaticVariables.CoinValue);
+		Wait (6);
+		Assert.Equal (e_GAME_STATE.LevelComplete, StaticVariables.mGameState);
+		Assert.Single (PhoneServices.Requests.FindAll (r => r == "ads LevelComplete"));
 	}
 
 	[Fact]
@@ -281,20 +295,38 @@ public class LevelTests : LevelTest
 		StartLevel ("Theme3", 1);
 		Assert.True (WaitUntil (() => Zombies ().Count == 1, 2));
 		Wait (0.1f);
-		ZombieController zombie = Zombies () [0];
+		ZombieController first = Zombies () [0];
 		Blip blip = Find<Blip> ();
-		Vector3 offset = zombie.transform.position - FPSPlayer.Instance.transform.position;
+		Vector3 offset = first.transform.position - FPSPlayer.Instance.transform.position;
 		Assert.Equal (new Vector3 (offset.x, offset.z, 0) * 5, blip.transform.localPosition);
-
-		UIManager.Instance.OnButtonClick ("Pause");
-		Wait (1.5f);
-		Assert.False (blip.gameObject.activeSelf);
-		UIManager.Instance.OnButtonClick ("Resume");
-		Wait (1.5f);
-		Assert.True (blip.gameObject.activeSelf);
-		zombie.HitEffectOnBlast ();
+		first.HitEffectOnBlast ();
 		Wait (0.1f);
 		Assert.False (blip.gameObject.activeSelf);
+
+		// The first body has gone when the third zombie comes: each blip follows a zombie still there.
+		Assert.True (WaitUntil (() => !first && Zombies ().Count == 2, 5));
+		Wait (0.1f);
+		List<ZombieController> zombies = Zombies ();
+		Assert.Equal (zombies.ConvertAll (z => z.transform), Tracked ());
+
+		// The second dies, a fourth comes during the pause, and the second's body goes before play resumes.
+		zombies [0].HitEffectOnBlast ();
+		UIManager.Instance.OnButtonClick ("Pause");
+		Wait (1.5f);
+		Assert.Empty (Tracked ());
+		Assert.True (WaitUntil (() => !zombies [0] && Zombies ().Count == 2, 5));
+		UIManager.Instance.OnButtonClick ("Resume");
+		Wait (1);
+		Assert.Equal (Zombies ().ConvertAll (z => z.transform), Tracked ());
+	}
+
+	static List<Transform> Tracked ()
+	{
+		List<Transform> tracked = new List<Transform> ();
+		foreach (Component c in EngineHost.ActiveComponents ())
+			if (c is Blip)
+				tracked.Add (((Blip)c).mt_targetPosi);
+		return tracked;
 	}
 
 	[Fact]
