@@ -724,7 +724,7 @@ public class GunSelectionHandler : MonoBehaviour
         {
             img_ArmorNextUpgrade.fillAmount = _scr_.i_Ammo / 100f;
             img_DamageNextUpgrade.fillAmount = _scr_.i_Damage / 200f;
-            img_RangeNextUpgrade.fillAmount = _scr_.i_Range / 400f; ;
+            img_RangeNextUpgrade.fillAmount = _scr_.i_Range / 400f;
         }
         SetBulletCounts();
     }

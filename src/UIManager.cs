@@ -508,14 +508,14 @@ public class UIManager : MonoBehaviour
     {
         StaticVariables.CoinValue += currencyToAdd;
         UpdateCoins();
-        GameObject obj = Instantiate(obj_HitMoneyParent, obj_HitMoneyParent.transform.position, Quaternion.identity, transform) as GameObject;
+        GameObject obj = Instantiate(obj_HitMoneyParent, obj_HitMoneyParent.transform.position, Quaternion.identity, transform);
         obj.SetActive(true);
         obj.GetComponentInChildren<Text>().text = "+" + currencyToAdd;
     }
 
     void OnHeadShot()
     {
-        GameObject obj = Instantiate(obj_HitMoneyParent, obj_HitMoneyParent.transform.position, Quaternion.identity, transform) as GameObject;
+        GameObject obj = Instantiate(obj_HitMoneyParent, obj_HitMoneyParent.transform.position, Quaternion.identity, transform);
         obj.SetActive(true);
         obj.GetComponentInChildren<Image>().enabled = false;
         obj.GetComponentInChildren<Text>().text = "HEAD SHOT";
@@ -524,7 +524,7 @@ public class UIManager : MonoBehaviour
 
     void OnBuyAmmoCoins()
     {
-        GameObject obj = Instantiate(obj_AmmoBuyMoneyParent, obj_AmmoBuyMoneyParent.transform.position, Quaternion.identity, transform) as GameObject;
+        GameObject obj = Instantiate(obj_AmmoBuyMoneyParent, obj_AmmoBuyMoneyParent.transform.position, Quaternion.identity, transform);
         obj.SetActive(true);
         obj.GetComponentInChildren<Text>().text = "-" + StaticVariables.i_AmmoPurchaseCost;
     }
@@ -540,7 +540,7 @@ public class UIManager : MonoBehaviour
         {
             str = "Cash Not Avaliable..";
         }
-        GameObject obj = Instantiate(obj_BuyBulletsParent, obj_BuyBulletsParent.transform.position, Quaternion.identity, transform) as GameObject;
+        GameObject obj = Instantiate(obj_BuyBulletsParent, obj_BuyBulletsParent.transform.position, Quaternion.identity, transform);
         obj.SetActive(true);
         obj.GetComponentInChildren<Text>().text = string.Empty + str;
     }

@@ -505,7 +505,7 @@ public class ZombieController : MonoBehaviour {
     {
         bool isHit = false;
         // Every layer except 30 can block or be hit.
-        LayerMask _mask = (LayerMask)(1 << 30);
+        LayerMask _mask = 1 << 30;
         _mask = ~_mask;
         RaycastHit _info;
         Vector3 _startPosi = transform.position+Vector3.up/4;

@@ -28,7 +28,7 @@ public class ZombieManager : MonoBehaviour
 				int i = Random.Range (0, _ZombiesPrefab.Length);
 				// Spawned 1 unit below the point; the MoveTo tween below raises it to the point's
 				// height over 1 second.
-				GameObject _newZombie = (GameObject)Instantiate (_ZombiesPrefab [i], _createPos.transform.position - Vector3.up, _createPos.transform.rotation);
+				GameObject _newZombie = Instantiate (_ZombiesPrefab [i], _createPos.transform.position - Vector3.up, _createPos.transform.rotation);
 
 				_newZombie.GetComponent<ZombieController> ()._zombieCharacteristics.mPathFollowArray = mCharacteristics.mPathFollowArray;
 				_newZombie.GetComponent<ZombieController> ()._zombieCharacteristics.mZombieFunctioningType = mCharacteristics.mZombieFunctioningType;
