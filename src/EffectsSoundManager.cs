@@ -20,7 +20,7 @@ public class EffectsSoundManager : KeptAcrossScenes<EffectsSoundManager>
 		_Source.PlayOneShot (clip_Button);
 	}
 
-	public void PlayGunSlectedSound ()
+	public void PlayGunSelectedSound ()
 	{
 		_Source.PlayOneShot (clip_GunSelected);
 	}

@@ -14,7 +14,7 @@ public class EnemyMapHandler : MonoBehaviour {
     /// shift the index pairing. Deleting first makes a repeat call replace the set and its
     /// indicators rather than append to it.
     /// </summary>
-    public void InitilaizeMapDataForZombieTheme(List<GameObject> _ZombieArray)
+    public void InitializeMapDataForZombieTheme(List<GameObject> _ZombieArray)
     {
         DeleteObjBasedOnDeletedDatas();
         for (int i = 0; i < _ZombieArray.Count; i++)

@@ -5,7 +5,7 @@ using UnityEngine.SceneManagement;
 
 /// <summary>
 /// One stat set per upgrade level: scr_Start is level 0, scr_Upgrade1..3 are levels 1..3, picked by
-/// gtUpgradeValueClass.
+/// getUpgradeValueClass.
 /// </summary>
 [System.Serializable]
 public class UpgradeGunClass
@@ -213,7 +213,7 @@ public class GunSelectionHandler : MonoBehaviour
             obj_Unlocked.SetActive(true);
             setSelectedGunAmmo();
 
-            CheckForUpgradeAvaliability();
+            CheckForUpgradeAvailability();
         }
         else
         {
@@ -280,7 +280,7 @@ public class GunSelectionHandler : MonoBehaviour
 
         if (EffectsSoundManager.Instance)
         {
-            EffectsSoundManager.Instance.PlayGunSlectedSound();
+            EffectsSoundManager.Instance.PlayGunSelectedSound();
         }
 
         StaticVariables.i_SelectedGun++;
@@ -299,7 +299,7 @@ public class GunSelectionHandler : MonoBehaviour
 
         if (EffectsSoundManager.Instance)
         {
-            EffectsSoundManager.Instance.PlayGunSlectedSound();
+            EffectsSoundManager.Instance.PlayGunSelectedSound();
         }
 
         StaticVariables.i_SelectedGun--;
@@ -703,7 +703,7 @@ public class GunSelectionHandler : MonoBehaviour
     {
         txt_UpgradeCost.text = "" + getUpgradeCost();
         int _val = getUpgradeStateForSelectedGun();
-        UpgradeDetails _scr_ =  gtUpgradeValueClass(_val);
+        UpgradeDetails _scr_ =  getUpgradeValueClass(_val);
         if (_scr_ != null)
         {
             img_ArmorUpgrade.fillAmount = _scr_.i_Ammo / 100f;
@@ -717,7 +717,7 @@ public class GunSelectionHandler : MonoBehaviour
 
         if (_val < 3)
         {
-            _scr_ = gtUpgradeValueClass(_val + 1);
+            _scr_ = getUpgradeValueClass(_val + 1);
         }
 
         if (_scr_ != null)
@@ -729,7 +729,7 @@ public class GunSelectionHandler : MonoBehaviour
         SetBulletCounts();
     }
 
-    void CheckForUpgradeAvaliability()
+    void CheckForUpgradeAvailability()
     {
         if (getUpgradeStateForSelectedGun() < 3)
         {
@@ -743,7 +743,7 @@ public class GunSelectionHandler : MonoBehaviour
         ShowUpgradeProgressBar();
     }
 
-    UpgradeDetails gtUpgradeValueClass(int value)
+    UpgradeDetails getUpgradeValueClass(int value)
     {
         UpgradeDetails _objUD = null;
         switch (StaticVariables.i_SelectedGun)
@@ -887,7 +887,7 @@ public class GunSelectionHandler : MonoBehaviour
         int _val = getUpgradeStateForSelectedGun();
         _val = _val + 1;
         PlayerPrefs.SetInt(StaticVariables.str_SelectedGunUpgrade + "_" + StaticVariables.i_SelectedGun, _val);
-        CheckForUpgradeAvaliability();
+        CheckForUpgradeAvailability();
     }
 
     #endregion

@@ -68,7 +68,7 @@ public class StorePageHandler : MonoBehaviour
 	/// </summary>
 	void OnEnable( )
 	{
-		ActivateParentBasedOnSeletion ( i_PageToOpen );
+		ActivateParentBasedOnSelection ( i_PageToOpen );
 		// The upgrades page opens as its button opens it: armour tab, tier 1.
 		if ( i_PageToOpen == 2 ) {
 			isArmorPage = true;
@@ -128,7 +128,7 @@ public class StorePageHandler : MonoBehaviour
 	/// Hides every page and tab highlight first, so exactly one page shows for values 1 to 3. Any
 	/// other value leaves all of them hidden.
 	/// </summary>
-	void ActivateParentBasedOnSeletion ( int parentVal )
+	void ActivateParentBasedOnSelection ( int parentVal )
 	{
 		obj_StoreParent.SetActive ( false );
 		obj_ConsumablesParent.SetActive ( false );
@@ -173,10 +173,10 @@ public class StorePageHandler : MonoBehaviour
 			EffectsSoundManager.Instance.PlayButtonSound ( );
 
 		if ( _btnName == "Consumables" ) { //Consumables Page
-			ActivateParentBasedOnSeletion ( 1 );
+			ActivateParentBasedOnSelection ( 1 );
 		}
 		else if ( _btnName == "Upgrades" ) { // Upgrades Page
-			ActivateParentBasedOnSeletion ( 2 );
+			ActivateParentBasedOnSelection ( 2 );
 			// Opening Upgrades always starts on the armour tab with tier 1 selected.
 			isArmorPage = true;
 			ChangeArmorGlovesPage ( );
@@ -184,7 +184,7 @@ public class StorePageHandler : MonoBehaviour
 			OnSelectUpgrades ( 1 );
 		}
 		else if ( _btnName == "Shop" ) { // Store Page
-			ActivateParentBasedOnSeletion ( 3 );
+			ActivateParentBasedOnSelection ( 3 );
 		}
 		else if ( _btnName == "grenade" ) { // Grenade Purchase
 			// Each purchase gives 3 units for one cost. Example: with cost 100 and 250 coins, two

@@ -1089,7 +1089,7 @@ public class UIManager : MonoBehaviour
         SceneManager.LoadScene("LoadingPage");
     }
 
-    public IEnumerator OnLevelSelectionc(float delayTime)
+    public IEnumerator OnLevelSelectionClick(float delayTime)
     {
         StaticVariables.mGameState = e_GAME_STATE.none;
         yield return new WaitForSeconds(delayTime);

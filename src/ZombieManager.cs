@@ -54,7 +54,7 @@ public class ZombieManager : MonoBehaviour
 				{
 								// The whole list, including earlier zombies still in the scene, is
 								// passed on every spawn.
-								FindObjectOfType<EnemyMapHandler> ().InitilaizeMapDataForZombieTheme (_CreatedZombies);
+								FindObjectOfType<EnemyMapHandler> ().InitializeMapDataForZombieTheme (_CreatedZombies);
 				}
 		}
 }
