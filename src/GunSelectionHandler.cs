@@ -703,28 +703,28 @@ public class GunSelectionHandler : MonoBehaviour
     {
         txt_UpgradeCost.text = "" + getUpgradeCost();
         int _val = getUpgradeStateForSelectedGun();
-        UpgradeDetails _scr_ =  getUpgradeValueClass(_val);
-        if (_scr_ != null)
+        UpgradeDetails _upgradeDetails =  getUpgradeValueClass(_val);
+        if (_upgradeDetails != null)
         {
-            img_ArmorUpgrade.fillAmount = _scr_.i_Ammo / 100f;
-            img_DamageUpgrade.fillAmount = _scr_.i_Damage / 200f;
-            img_RangeUpgrade.fillAmount = _scr_.i_Range / 400f;
+            img_ArmorUpgrade.fillAmount = _upgradeDetails.i_Ammo / 100f;
+            img_DamageUpgrade.fillAmount = _upgradeDetails.i_Damage / 200f;
+            img_RangeUpgrade.fillAmount = _upgradeDetails.i_Range / 400f;
         }
 
-        StaticVariables.i_SelectedGun_ReloadAmmo = _scr_.i_Ammo;
-        StaticVariables.i_SelectedGun_Damage = _scr_.i_Damage;
-        StaticVariables.i_SelectedGun_Range = _scr_.i_Range;
+        StaticVariables.i_SelectedGun_ReloadAmmo = _upgradeDetails.i_Ammo;
+        StaticVariables.i_SelectedGun_Damage = _upgradeDetails.i_Damage;
+        StaticVariables.i_SelectedGun_Range = _upgradeDetails.i_Range;
 
         if (_val < 3)
         {
-            _scr_ = getUpgradeValueClass(_val + 1);
+            _upgradeDetails = getUpgradeValueClass(_val + 1);
         }
 
-        if (_scr_ != null)
+        if (_upgradeDetails != null)
         {
-            img_ArmorNextUpgrade.fillAmount = _scr_.i_Ammo / 100f;
-            img_DamageNextUpgrade.fillAmount = _scr_.i_Damage / 200f;
-            img_RangeNextUpgrade.fillAmount = _scr_.i_Range / 400f;
+            img_ArmorNextUpgrade.fillAmount = _upgradeDetails.i_Ammo / 100f;
+            img_DamageNextUpgrade.fillAmount = _upgradeDetails.i_Damage / 200f;
+            img_RangeNextUpgrade.fillAmount = _upgradeDetails.i_Range / 400f;
         }
         SetBulletCounts();
     }

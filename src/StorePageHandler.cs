@@ -472,27 +472,27 @@ public class StorePageHandler : MonoBehaviour
 	/// </summary>
 	int getCostForUpgrades ( )
 	{
-		int temp = 0;
+		int cost = 0;
 		if ( isArmorPage ) {
 			if ( selectedIndex == 1 )
-				temp = StaticVariables.i_Armor1Cost;
+				cost = StaticVariables.i_Armor1Cost;
 			else if ( selectedIndex == 2 )
-				temp = StaticVariables.i_Armor2Cost;
+				cost = StaticVariables.i_Armor2Cost;
 			else if ( selectedIndex == 3 )
-				temp = StaticVariables.i_Armor3Cost;
+				cost = StaticVariables.i_Armor3Cost;
 			else if ( selectedIndex == 4 )
-				temp = StaticVariables.i_Armor4Cost;
+				cost = StaticVariables.i_Armor4Cost;
 		}
 		else {
 			if ( selectedIndex == 1 )
-				temp = StaticVariables.i_Gloves1Cost;
+				cost = StaticVariables.i_Gloves1Cost;
 			else if ( selectedIndex == 2 )
-				temp = StaticVariables.i_Gloves2Cost;
+				cost = StaticVariables.i_Gloves2Cost;
 			else if ( selectedIndex == 3 )
-				temp = StaticVariables.i_Gloves3Cost;
+				cost = StaticVariables.i_Gloves3Cost;
 			else if ( selectedIndex == 4 )
-				temp = StaticVariables.i_Gloves4Cost;
+				cost = StaticVariables.i_Gloves4Cost;
 		}
-		return temp;
+		return cost;
 	}
 }
