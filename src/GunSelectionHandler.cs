@@ -644,7 +644,7 @@ public class GunSelectionHandler : MonoBehaviour
         _gunStatus = string.Empty;
         for (int i = 0; i < _gunStatusArr.Length; i++)
         {
-            _gunStatus = _gunStatus + string.Empty + _gunStatusArr[i];
+            _gunStatus = _gunStatus + _gunStatusArr[i];
         }
 
         PlayerPrefs.SetString(StaticVariables.str_GunsUnlocked, _gunStatus);

@@ -425,7 +425,7 @@ public class StorePageHandler : MonoBehaviour
 
 			str = string.Empty;
 			for ( int i = 0 ; i < strArr.Length ; i++ )
-				str = str + string.Empty + strArr[i];
+				str = str + strArr[i];
 
 			if ( isArmorPage )
 				PlayerPrefs.SetString ( StaticVariables.str_ArmorPurchased , str );

@@ -542,7 +542,7 @@ public class UIManager : MonoBehaviour
         }
         GameObject obj = Instantiate(obj_BuyBulletsParent, obj_BuyBulletsParent.transform.position, Quaternion.identity, transform);
         obj.SetActive(true);
-        obj.GetComponentInChildren<Text>().text = string.Empty + str;
+        obj.GetComponentInChildren<Text>().text = str;
     }
 
     //-------------------Progress bar Function------------------------
