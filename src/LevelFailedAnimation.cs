@@ -26,8 +26,8 @@ public class LevelFailedAnimation : MonoBehaviour
 
     public IEnumerator EntryAnimation(e_GAME_STATE mState, float delaytime = 0f)
     {
-        // Set to none for the whole animation so input keyed on mGameState is ignored until line
-        // 111 restores the passed state.
+        // Set to none for the whole animation so input keyed on mGameState is ignored until the
+        // end of the sequence restores the passed state.
         StaticVariables.mGameState = e_GAME_STATE.none;
 
         if (BGSoundManager.Instance)

@@ -974,7 +974,7 @@ public class UIManager : MonoBehaviour
         FadeOut();
     }
 
-    #region Fad In And Fade Out
+    #region Fade In And Fade Out
     /// <summary>
     /// Any running tween on the fade image is destroyed first, so a fade-out and fade-in never
     /// fight. The new tween starts from the current alpha, so an interrupted fade continues

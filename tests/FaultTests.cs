@@ -1,6 +1,6 @@
 using Xunit;
 
-/// <summary>The slips of the first commit that spoiled a job; each failed before its mend.</summary>
+/// <summary>The resume prompt after a death, the second theme's music and the paid level unlock.</summary>
 public class FaultTests : LevelTest
 {
 	[Fact]

@@ -7,7 +7,7 @@ public class MatrixTests
 	[Fact]
 	public void ScaleIsTheLengthOfTheColumnsAndTheDeterminantKeepsItsSign ()
 	{
-		// A quarter turn about z, scaled (2, 3, 1); the mend of GetScale failed here before.
+		// A quarter turn about z, scaled (2, 3, 1): the scale is read from the columns, not the rows.
 		Matrix4x4 turned = new Matrix4x4 { m01 = -3, m10 = 2, m22 = 1, m33 = 1 };
 		Assert.Equal (new Vector3 (2, 3, 1), turned.GetScale ());
 		Assert.Equal (6f, turned.GetDeterminant ());
