@@ -70,12 +70,8 @@ public class StorePageHandler : MonoBehaviour
 	{
 		ActivateParentBasedOnSelection ( i_PageToOpen );
 		// The upgrades page opens as its button opens it: armour tab, tier 1.
-		if ( i_PageToOpen == 2 ) {
-			isArmorPage = true;
-			ChangeArmorGlovesPage ( );
-			SetSelectedGloveAndArmor ( );
-			OnSelectUpgrades ( 1 );
-		}
+		if ( i_PageToOpen == 2 )
+			SelectUpgradesTab ( true );
 	}
 
 	// Use this for initialization
@@ -178,10 +174,7 @@ public class StorePageHandler : MonoBehaviour
 		else if ( _btnName == "Upgrades" ) { // Upgrades Page
 			ActivateParentBasedOnSelection ( 2 );
 			// Opening Upgrades always starts on the armour tab with tier 1 selected.
-			isArmorPage = true;
-			ChangeArmorGlovesPage ( );
-			SetSelectedGloveAndArmor ( );
-			OnSelectUpgrades ( 1 );
+			SelectUpgradesTab ( true );
 		}
 		else if ( _btnName == "Shop" ) { // Store Page
 			ActivateParentBasedOnSelection ( 3 );
@@ -246,18 +239,23 @@ public class StorePageHandler : MonoBehaviour
 			OnSelectUpgrades ( 4 );
 		}
 		else if ( _btnName == "ArmorUpgrade" ) {
-			isArmorPage = true;
-			ChangeArmorGlovesPage ( );
-			SetSelectedGloveAndArmor ( );
-			OnSelectUpgrades ( 1 );
+			SelectUpgradesTab ( true );
 		}
 		else if ( _btnName == "GlovesUpgrade" ) {
-			isArmorPage = false;
-			ChangeArmorGlovesPage ( );
-			SetSelectedGloveAndArmor ( );
-			OnSelectUpgrades ( 1 );
+			SelectUpgradesTab ( false );
 		}
 		updateTextValues ( );
+	}
+
+	/// <summary>
+	/// Shows the armour or gloves tab with tier 1 selected.
+	/// </summary>
+	void SelectUpgradesTab ( bool isArmor )
+	{
+		isArmorPage = isArmor;
+		ChangeArmorGlovesPage ( );
+		SetSelectedGloveAndArmor ( );
+		OnSelectUpgrades ( 1 );
 	}
 
 	void ChangeArmorGlovesPage ( )
